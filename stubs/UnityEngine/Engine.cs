@@ -31,6 +31,7 @@ namespace UnityEngine
 
 		public static void Reset(string saveFolder)
 		{
+			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); delayed.Clear(); pendingDestroy.Clear(); touching.Clear(); errors.Clear();
 			pendingScene = null; SceneName = null; building = 0;
 			Time.Reset(); Input.Reset();
