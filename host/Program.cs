@@ -64,7 +64,7 @@ public static class Program
 	{
 		var go = t.gameObject;
 		string what = string.Join(" ", new[] {
-			go.GetComponent<Text>() is Text x && x.enabled ? "text \"" + x.text.Replace("\n", "\\n") + "\"" : null,
+			go.GetComponent<Text>() is Text x && x.enabled ? "text \"" + x.text?.Replace("\n", "\\n") + "\"" : null,
 			go.GetComponent<Image>() is Image i && i.enabled ? "image " + i.sprite?.name : null,
 			go.GetComponent<Slider>() is Slider s ? $"slider {s.value}/{s.maxValue}" : null,
 			go.GetComponent<Button>() is Button b ? (b.enabled && b.interactable ? "[button]" : "[button off]") : null,
