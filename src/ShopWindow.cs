@@ -350,8 +350,8 @@ public class ShopWindow : PopUpWindowBase {
             //現在値と選択中の数値を格納
             int current_option1 = amuletData.sheets[selectedAmuletNo].list[amuletFlgCount - 1].Option1;
             int current_option2 = amuletData.sheets[selectedAmuletNo].list[amuletFlgCount - 1].Option2;//現在値を取得するために-1する
-            int next_option1 = amuletData.sheets[selectedAmuletNo].list[amuletFlgCount].Option1;
-            int next_option2 = amuletData.sheets[selectedAmuletNo].list[amuletFlgCount - 0].Option2;
+            int next_option1 = amuletData.sheets[selectedAmuletNo].list[Mathf.Min(amuletFlgCount, 4)].Option1;
+            int next_option2 = amuletData.sheets[selectedAmuletNo].list[Mathf.Min(amuletFlgCount, 4)].Option2;
 
 
             //ステータス文
@@ -465,7 +465,7 @@ public class ShopWindow : PopUpWindowBase {
                     text = Constant.SHOP_STATUS_MSG_DIAMOND_AMULET_EN;
                     if (next_option1 > current_option1)
                     {
-                        text += Constant.SHOP_STATUS_MSG_SIZE_JA;
+                        text += Constant.SHOP_STATUS_MSG_SIZE_EN;
                     }
                     else if (next_option2 > current_option2)
                     {
@@ -642,7 +642,7 @@ public class ShopWindow : PopUpWindowBase {
         SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.SELECT, 1.0f);
 
         //選択されていない時は何もしない
-        if (selectedWeaponNo == 99 && selectedTalismanNo == 99 && selectedAmuletNo == 99 && selectedCrystalNo == 99)
+        if ((shopStatus == SHOP_TYPE.WEAPON && selectedWeaponNo == 99) || (shopStatus == SHOP_TYPE.TALISMAN && selectedTalismanNo == 99) || (shopStatus == SHOP_TYPE.AMUlET && selectedAmuletNo == 99) || (shopStatus == SHOP_TYPE.CRYSTAL && selectedCrystalNo == 99))
         {
             return;
         }

@@ -45,7 +45,8 @@ namespace UnityEngine.UI
 				foreach (var (target, method, arg) in calls.ToList())
 				{
 					if (!target) continue;
-					if (target is GameObject go) go.SendMessage(method, arg);
+					if (target is GameObject go && method == "SetActive") go.SetActive((bool)arg);
+					else if (target is GameObject go2) go2.SendMessage(method, arg);
 					else Engine.CallByName(target, method, arg, arg != null);
 				}
 			}

@@ -183,6 +183,7 @@ namespace UnityEngine
 					var na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 					for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), map), i);
 					return na;
+				case IDictionary _: return v;
 				case IList l when v.GetType().IsGenericType:
 					var nl = (IList)Activator.CreateInstance(v.GetType());
 					foreach (var e in l) nl.Add(CopyValue(e, map));

@@ -146,7 +146,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
-			var r = (IEnumerator)Engine.CallByName(this, methodName, value, value != null);
+			var r = (IEnumerator)Engine.CallByName(this, methodName, value, value != null, false);
 			return Engine.StartCoroutine(this, r, methodName);
 		}
 		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
