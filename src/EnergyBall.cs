@@ -79,7 +79,7 @@ public class EnergyBall : MonoBehaviour
                     loc_y = Random.Range(-1f, 1f);
                 }
                 //**それ以外 誤差対応の為、左右上下５%～のズレを増設**//
-                else if (Mathf.Abs(targetDistance.x) <= Mathf.Abs(targetDistance.x))
+                else if (Mathf.Abs(targetDistance.x) <= Mathf.Abs(targetDistance.y))
                 {
                     //**キャラがボスの上側の場合*//
                     if (targetDistance.y > 0)

@@ -275,10 +275,10 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.Advance();
-			Physics();
 			var scripts = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (var mb in scripts)
 				if (!mb.started && mb.awoken && mb.isActiveAndEnabled) { mb.started = true; CallByName(mb, "Start", null, false); }
+			Physics();
 			foreach (var mb in scripts)
 				if (mb.started && mb.isActiveAndEnabled) CallByName(mb, "Update", null, false);
 			foreach (var i in invokes.ToList())
@@ -370,7 +370,10 @@ namespace UnityEngine
 		{
 			if (self.Dead || other.Dead) return;
 			object arg = trigger ? (object)other : new Collision2D(other);
-			foreach (var mb in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+			var body = self.attachedRigidbody;
+			var targets = self.gameObject.components.AsEnumerable();
+			if (body != null && body.gameObject != self.gameObject) targets = targets.Concat(body.gameObject.components);
+			foreach (var mb in targets.OfType<MonoBehaviour>().ToList())
 				if (!mb.Dead) CallByName(mb, (trigger ? "OnTrigger" : "OnCollision") + phase + "2D", arg, true);
 		}
 	}
