@@ -1326,13 +1326,13 @@ public class CharaManager : MonoBehaviour
 
     void ChangeSaInvincibleFlg1()
     {
-        // Damage checks continueInvincibleFlg, so setting it here blocks damage for 0.5 s.
-        continueInvincibleFlg = true;
+        // Damage checks saInvicibleFlg, so setting it here blocks damage for 0.5 s.
+        saInvicibleFlg = true;
         Invoke("ChangeSaInvincibleFlg2", 0.5f);
     }
 
     void ChangeSaInvincibleFlg2()
     {
-        continueInvincibleFlg = false;
+        saInvicibleFlg = false;
     }
 }

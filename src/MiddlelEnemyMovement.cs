@@ -83,7 +83,7 @@ public class MiddlelEnemyMovement : MonoBehaviour {
 
             // Position is clamped and movement runs only while idle, so a golem that is hit or
             // attacking stays where it is.
-            if(enemymanager.mob_status == MiddleEnemyManager.MOB_STATUS.STAY && enemymanager.attack_status == MiddleEnemyManager.ATTACK_STATUS.NONE) {
+            if(enemymanager.mob_status == MiddleEnemyManager.MOB_STATUS.NORMAL && enemymanager.attack_status == MiddleEnemyManager.ATTACK_STATUS.NONE) {
                 Corner();
                 //移動ルーチン
                 switch (move_type) {
@@ -138,7 +138,7 @@ public class MiddlelEnemyMovement : MonoBehaviour {
                             this.transform.position = Vector3.MoveTowards(this.transform.position, type2MoveDestination, enemymanager.speed * Time.deltaTime);
                         }
                         // This only has an effect if mob_status changes during this frame, because
-                        // the block was entered with STAY.
+                        // the block was entered with NORMAL.
                         if (enemymanager.mob_status == MiddleEnemyManager.MOB_STATUS.DAMAGE) {
                             movementFlg = true;
                         }
