@@ -257,9 +257,10 @@ namespace UnityEngine
 		{
 			get { Vector3 s = transform.lossyScale; return (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y); }
 		}
-		/// <summary>Axis-aligned bounds of the (rotated) box, or the circle's centre and radius.</summary>
+		/// <summary>Axis-aligned bounds of the (rotated) box, or of the circle.</summary>
 		internal (Vector2 min, Vector2 max) Bounds()
 		{
+			if (Radius >= 0f) { var r2 = new Vector2(WorldRadius, WorldRadius); return (Center - r2, Center + r2); }
 			Vector3 s = transform.lossyScale;
 			float w = Mathf.Abs(Size.x * s.x) / 2f, h = Mathf.Abs(Size.y * s.y) / 2f;
 			float r = transform.eulerAngles.z * Mathf.Deg2Rad, c = Mathf.Abs(Mathf.Cos(r)), si = Mathf.Abs(Mathf.Sin(r));

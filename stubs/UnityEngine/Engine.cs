@@ -42,7 +42,7 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { go.order = nextOrder++; objects.Add(go); }
-		internal static IEnumerable<GameObject> Live() => objects.Where(g => !g.Dead && !g.IsAsset).ToList();
+		internal static IEnumerable<GameObject> Live() => objects.Where(g => !g.Dead && !g.IsAsset);
 
 		public static GameObject Asset(string name) => new GameObject(name) { asset = true };
 		public static GameObject Child(GameObject parent, string name)
@@ -53,7 +53,7 @@ namespace UnityEngine
 		}
 		public static GameObject Find(string name) => GameObject.Find(name);
 		/// <summary>The scene's objects (and those kept across loads), in the order they were made.</summary>
-		public static IEnumerable<GameObject> Objects => Live();
+		public static IEnumerable<GameObject> Objects => Live().ToList();
 
 		// ---- life cycle ----
 		static bool Quiet(GameObject go) => building > 0 || go.IsAsset || !go.activeInHierarchy;
@@ -315,13 +315,13 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			if (!scenes.TryGetValue(name, out var build)) throw new ArgumentException("no scene named " + name);
-			foreach (var go in Live().Where(g => g.transform.parent == null && !g.keep)) DestroyNow(go);
+			foreach (var go in Live().Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(go);
 			touching.Clear();
 			SceneName = name;
 			building++;
 			try { build(); }
 			finally { building--; }
-			foreach (var go in Live().Where(g => g.transform.parent == null)) Activated(go);
+			foreach (var go in Live().Where(g => g.transform.parent == null).ToList()) Activated(go);
 		}
 
 		// ---- input ----
@@ -341,18 +341,19 @@ namespace UnityEngine
 		// ---- 2D physics: overlaps of enabled colliders, reported where a Rigidbody2D takes part ----
 		static void Physics()
 		{
-			var cols = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
-			foreach (var rb in Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+			var active = Live().Where(g => g.activeInHierarchy).ToList();
+			foreach (var rb in active.SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
 				rb.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
+			var cols = active.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled)
+				.Select(c => (c, body: (object)c.attachedRigidbody, box: c.Bounds())).OrderBy(x => x.box.min.x).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < cols.Count; i++)
-				for (int j = i + 1; j < cols.Count; j++)
+				for (int j = i + 1; j < cols.Count && cols[j].box.min.x <= cols[i].box.max.x; j++)
 				{
-					Collider2D a = cols[i], b = cols[j];
-					if (a.gameObject == b.gameObject) continue;
-					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (ra == null && rb == null || ra != null && ra == rb) continue;
-					if (a.Overlaps(b)) now.Add((a, b));
+					var (a, ra, ba) = cols[i];
+					var (b, rb, bb) = cols[j];
+					if (ra == rb || ReferenceEquals(a.gameObject, b.gameObject) || ba.min.y > bb.max.y || bb.min.y > ba.max.y) continue;
+					if (a.Overlaps(b)) now.Add(a.gameObject.order <= b.gameObject.order ? (a, b) : (b, a));
 				}
 			foreach (var p in now) Report(p, touching.Contains(p) ? "Stay" : "Enter");
 			foreach (var p in touching) if (!now.Contains(p) && !p.Item1.Dead && !p.Item2.Dead) Report(p, "Exit");
