@@ -166,7 +166,7 @@ namespace UnityEngine
 				foreach (var f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.IsNotSerialized || f.IsInitOnly && script) continue;
+					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly && script) continue;
 					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 				}
 			if (dst is ICloneFixup fix) fix.AfterClone(map);
@@ -190,7 +190,7 @@ namespace UnityEngine
 					return nl;
 			}
 			var t = v.GetType();
-			if (t.IsClass && t.IsSerializable && !(v is Delegate))
+			if (t.IsClass && (t.Attributes & TypeAttributes.Serializable) != 0 && !(v is Delegate))
 			{
 				var n = Activator.CreateInstance(t);
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public)) f.SetValue(n, CopyValue(f.GetValue(v), map));

@@ -197,6 +197,7 @@ namespace UnityEngine
 		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
 			Vector3 pos = position; Vector3 euler = eulerAngles; Vector3 scale = lossyScale;
+			bool wasActive = gameObject.activeInHierarchy && !gameObject.IsAsset;
 			parentT?.children.Remove(this);
 			parentT = p;
 			p?.children.Add(this);
@@ -206,7 +207,7 @@ namespace UnityEngine
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
 				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
-			if (p != null && !p.gameObject.IsAsset && gameObject.activeInHierarchy) Engine.Activated(gameObject);
+			if (!wasActive && !gameObject.IsAsset && gameObject.activeInHierarchy) Engine.Activated(gameObject);
 		}
 		static float Div(float a, float b) => b == 0f ? a : a / b;
 
