@@ -156,7 +156,6 @@ static partial class Scenes
 
 		BattleLabel (canvas, "FPS").gameObject.AddComponent<FpsMeasure> ();
 		BattleTag (Engine.Child (canvas, "SkillReadyPlace"), "SkillReadyPlace");
-		BattleTag (Engine.Child (canvas, "LevelUpPlace"), "LevelUpPlace");
 		BattleTag (Engine.Child (canvas, "FrontWindowPlace"), "FrontWindowPlace");
 		return canvas;
 	}
