@@ -39,9 +39,10 @@ public class EndingManager : MonoBehaviour
 		yield return StartCoroutine ("EndingPhase2");
 		yield return StartCoroutine ("EndingPhase3");
 
-		// エンディングを見たことを保存してタイトルへ
+		// エンディングを見たことを保存し、BGMを止めてタイトルへ
 		gameData.endingFlg = true;
 		gameData.Save ();
+		SoundManager.Instance.StopBGM ();
 		SceneManager.LoadScene (Constant.SCENE_TITLE);
 	}
 

@@ -49,9 +49,10 @@ public class SoundManager : MonoBehaviour
 		Instance = this;
 		DontDestroyOnLoad ( gameObject );
 
-		// 設定画面で保存された音量
+		// 設定画面で保存された音量とBGMミュート（GameDataと同じキー）
 		volume.BGM = PlayerPrefs.GetFloat ( Constant.PLAYERPREFS_BGM, 1f );
 		volume.SE = PlayerPrefs.GetFloat ( Constant.PLAYERPREFS_SE, 1f );
+		volume.bgmMute = PlayerPrefs.GetInt ( "muteBGM", 0 ) == 1;
 	}
 
 	void Update()

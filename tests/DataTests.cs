@@ -118,21 +118,34 @@ public class DataTests
 	}
 
 	[Fact]
-	public void SavedVolumeLevelsScaleTheSoundAndOnlyOneSoundManagerIsKept()
+	public void SavedVolumeLevelsAndBgmMuteApplyAndOnlyOneSoundManagerIsKept()
 	{
 		Game.Start("Town");
+		Data.muteBGM = true;
+		Data.Save();
 		PlayerPrefs.SetFloat(Constant.PLAYERPREFS_BGM, 0.5f);
 		PlayerPrefs.SetFloat(Constant.PLAYERPREFS_SE, 0.5f);
 		PlayerPrefs.Save();
 		Game.Start("Town", saveFolder: Game.SaveFolder);
 		SoundManager sound = SoundManager.Instance;
 		Assert.Equal(0.3f, sound.bgmSource.volume, 3);
+		Assert.True(sound.bgmSource.mute);
 		sound.PlaySE(SoundManager.ENUM_SE.SELECT, 0.4f);
 		Assert.Equal(0.2f, sound.seSource.lastOneShotVolume, 3);
 
+		// a movie leaves the saved mute as it is
+		Game.Wait(0.1f);
+		Game.Get<RewardMovieManager>("Adfurikun").PlayMovieReward(RewardMovieManager.MOVIE_REWARD_TYPE.CONTINUE);
+		Game.Wait(0.1f);
+		Assert.Equal(1, Game.Get<AdfurikunMovieRewardUtility>("MovieReward").playCount);
+		Assert.True(sound.bgmSource.mute);
+
 		UnityEngine.Object.Instantiate(Scenes.SoundManagerPref());
-		Engine.LoadScene("Town");
+		Engine.LoadScene("Battle");
+		Game.Wait(0.1f);
 		Assert.Same(sound, SoundManager.Instance);
 		Assert.Single(GameObject.FindGameObjectsWithTag("SoundManager"));
+		Assert.True(sound.bgmSource.isPlaying);
+		Assert.True(sound.bgmSource.mute);
 	}
 }

@@ -82,6 +82,7 @@ public class StoryTests
 		string save = Game.SaveFolder;
 		Game.Wait(0.1f);
 		Assert.False(Game.Get<GameData>("GameData").endingFlg);
+		SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.BOSS, 1f, true);  // the last boss's music goes on into the Ending
 
 		var (lines, phases) = PlayStory("endingText");
 
@@ -89,6 +90,7 @@ public class StoryTests
 		Assert.Equal(data.Select(p => p.Text_en), lines);
 		Assert.Equal(new[] { "EdPh1Set(Clone)", "EdPh2Set(Clone)", "EdPh3Set(Clone)" }, phases);
 		Assert.Equal("Title", Engine.SceneName);
+		Assert.False(SoundManager.Instance.bgmSource.isPlaying);
 
 		// saved: a fresh start on the same save folder reads it back
 		Game.Start("Opening", saveFolder: save);
