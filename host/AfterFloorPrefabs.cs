@@ -73,7 +73,7 @@ static partial class Scenes
 		root.tag = "ResultRewardDisplay";
 		root.AddComponent<Image>().sprite = new Sprite("ResultRewardWindow");
 		ResultRewardAction reward = root.AddComponent<ResultRewardAction>();
-		AfterUi.Label(root, "RewardText").text = "Watch the video and get the Mary bonus?";
+		Localized(AfterUi.Label(root, "RewardText"), "動画を見てマリーボーナスをもらう？", "Watch the video and get the Mary bonus?");
 		AfterUi.Btn(root, "RewardYes", reward, "OnYesAction", true);
 		AfterUi.Btn(root, "RewardNo", reward, "OnNoAction", true);
 		return root;
@@ -103,9 +103,9 @@ static partial class Scenes
 		gameOver.imgGameOver.color = new Color(1, 1, 1, 0);
 		gameOver.btnContinue = AfterUi.FadeBtn(window, "GameOverContinue", gameOver, "OnContinueButton", out gameOver.txtContinue);
 		gameOver.btnRetry = AfterUi.FadeBtn(window, "GameOverRetry", gameOver, "RetryAction", out gameOver.txtRetry);
-		gameOver.txtRetry.text = "Retry";
+		Localized(gameOver.txtRetry, "リトライ", "Retry");
 		gameOver.btnTown = AfterUi.FadeBtn(window, "GameOverTown", gameOver, "ReturnTownAction", out gameOver.txtTown);
-		gameOver.txtTown.text = "Town";
+		Localized(gameOver.txtTown, "街に戻る", "Town");
 		gameOver.continueDisplay = ContinuePref();
 		gameOver.restoredObj = RestoredLightPref();
 		return root;

@@ -274,7 +274,11 @@ static partial class Scenes
 	// a fixed label: Japanese as authored, English through TextLocalizer
 	static Text TownText(GameObject parent, string name, string ja, string en)
 	{
-		Text t = Engine.Child (parent, name).AddComponent<Text> ();
+		return Localized (Engine.Child (parent, name).AddComponent<Text> (), ja, en);
+	}
+
+	static Text Localized(Text t, string ja, string en)
+	{
 		t.text = ja;
 		t.gameObject.AddComponent<TextLocalizer> ().englishText = en;
 		return t;

@@ -1180,8 +1180,8 @@ public class Result : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 
 		//リザルトボーナス倍率アップ表示処理
-		rankBonusTextDisplay1.text = textMaryBonusJP;
-		rankBonusTextDisplay2.text = textMaryBonusJP;
+		rankBonusTextDisplay1.text = (Application.systemLanguage == SystemLanguage.Japanese) ? textMaryBonusJP : textMaryBonusEN;
+		rankBonusTextDisplay2.text = (Application.systemLanguage == SystemLanguage.Japanese) ? textMaryBonusJP : textMaryBonusEN;
 		rankPowerDisplay1.GetComponent<Text> ().text = displayRankPower.ToString ("F1");;
 		rankPowerDisplay2.GetComponent<Text> ().text = displayRankPower.ToString ("F1");;
 
@@ -1245,8 +1245,8 @@ public class Result : MonoBehaviour {
 		bonusExpDisplay.fontSize = 30;
 		bonusGoldDisplay.fontSize = 30;
 
-		rankBonusTextDisplay1.text = textMaryBonusJP;
-		rankBonusTextDisplay2.text = textMaryBonusJP;
+		rankBonusTextDisplay1.text = (Application.systemLanguage == SystemLanguage.Japanese) ? textMaryBonusJP : textMaryBonusEN;
+		rankBonusTextDisplay2.text = (Application.systemLanguage == SystemLanguage.Japanese) ? textMaryBonusJP : textMaryBonusEN;
 		rankPowerDisplay1.GetComponent<Text> ().text = displayRankPower.ToString("F1");;
 		rankPowerDisplay2.GetComponent<Text> ().text = displayRankPower.ToString("F1");;
 

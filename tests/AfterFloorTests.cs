@@ -9,9 +9,9 @@ public class AfterFloorTests
 	const int NoOffer = 1, Offer = 16;
 
 	// stage 2-1 started with the "tap to start" window (GameData stays across the reload); level 1, no exp, no gold
-	static GameData Battle()
+	static GameData Battle(string lang = "en")
 	{
-		Game.Start("Battle");
+		Game.Start("Battle", lang);
 		GameData data = Game.Get<GameData>("GameData");
 		data.battleStage = 1;
 		data.battleFloor = 0;
@@ -145,14 +145,16 @@ public class AfterFloorTests
 		Assert.Empty(Engine.errors);
 	}
 
-	[Fact]
-	public void YesOnTheRewardPromptAddsTheBonusThroughTheMovieCallbackAndRetryReplaysTheFloor()
+	[Theory]
+	[InlineData("en", "Watch the video and get the Mary bonus?", "MARY\r\nBONUS")]
+	[InlineData("ja", "動画を見てマリーボーナスをもらう？", "マリー\r\nボーナス")]
+	public void YesOnTheRewardPromptAddsTheBonusThroughTheMovieCallbackAndRetryReplaysTheFloor(string lang, string prompt, string maryBonus)
 	{
-		GameData data = Battle();
+		GameData data = Battle(lang);
 		Result result = Clear(exp: 100, gold: 40, items: 0, combo: 0, hp: 100, seed: Offer);
 		Game.Wait(12f);
 		Assert.Equal(200, data.exp);
-		Assert.NotNull(Game.Find("RewardYes"));
+		Assert.Equal(prompt, Game.Find("RewardText").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Null(Game.Find("ResultNext"));
 
 		Game.Tap("RewardYes");
@@ -165,6 +167,7 @@ public class AfterFloorTests
 		Assert.Equal("1000", result.bonusExpDisplay.text);
 		Assert.Equal("400", result.bonusGoldDisplay.text);
 		Assert.Equal("10.0", result.rankPowerDisplay1.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(maryBonus, result.rankBonusTextDisplay1.text);
 
 		Game.Tap("ResultRetry");
 		Game.Wait(0.1f);
@@ -210,6 +213,7 @@ public class AfterFloorTests
 		GameOver gameOver = Die();
 		Assert.Equal(1f, gameOver.imgGameOver.color.a);
 		Assert.Equal("Watch the video and continue", gameOver.txtContinue.text);
+		Assert.Equal(("Retry", "Town"), (gameOver.txtRetry.text, gameOver.txtTown.text));
 		Game.Tap("GameOverContinue");
 		Game.Wait(0.1f);
 		Game.Tap("ContinueYes");
@@ -264,8 +268,9 @@ public class AfterFloorTests
 	[Fact]
 	public void RetryAndTownOnTheGameOverWindowLoadTheirScenes()
 	{
-		Battle();
-		Die();
+		Battle("ja");
+		GameOver gameOver = Die();
+		Assert.Equal(("リトライ", "街に戻る"), (gameOver.txtRetry.text, gameOver.txtTown.text));
 		Game.Tap("GameOverRetry");
 		Game.Wait(0.1f);
 		Assert.Equal("Battle", Engine.SceneName);
