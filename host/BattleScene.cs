@@ -93,7 +93,10 @@ static partial class Scenes
 		gravity.AddComponent<CircleCollider2D> ().radius = 0.6f;
 		GameObject beam = SpecialAttackPref ("SpecialAttack3");
 		beam.AddComponent<SpecialAttackAction> ();
-		beam.AddComponent<BoxCollider2D> ().size = new Vector2 (1f, 3f);
+		// CharaManager flips x (negative scale) and turns it to the facing: the beam runs along local -x
+		BoxCollider2D beamBox = beam.AddComponent<BoxCollider2D> ();
+		beamBox.size = new Vector2 (6f, 0.6f);
+		beamBox.offset = new Vector2 (-3f, 0f);
 		c.spAtkpref = new GameObject[] { area, gravity, beam };
 		foreach (GameObject sa in c.spAtkpref) {
 			sa.GetComponent<Collider2D> ().isTrigger = true;

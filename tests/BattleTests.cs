@@ -223,6 +223,23 @@ public class BattleTests : System.IDisposable
 		Assert.Equal(5, Enemies<MiddleEnemyManager>().Count);
 	}
 
+	// a full charge held for 0.5 s and released; Fire's tap then lets the special attack out
+	static void Charge()
+	{
+		Player.controltypeBChargecount = 100f;
+		Engine.TouchDown(200, 400);
+		Game.Wait(0.5f);
+		Engine.TouchUp();
+		Engine.Step();
+	}
+
+	static void Fire()
+	{
+		Engine.TouchDown(200, 400);
+		Engine.Step();
+		Engine.TouchUp();
+	}
+
 	[Fact]
 	public void TheAreaSpecialAttackHurtsEnemiesAndLeavesAContinuesInvincibility()
 	{
@@ -233,14 +250,8 @@ public class BattleTests : System.IDisposable
 		mobs[1].transform.position = Player.transform.position + new Vector3(1.5f, 0f, 0f);
 		// a continue's 3 s, then a charged special attack (amulet A): hold, release, tap again
 		Player.ChangeContinueInvincibleFlg1();
-		Player.controltypeBChargecount = 100f;
-		Engine.TouchDown(200, 400);
-		Game.Wait(0.5f);
-		Engine.TouchUp();
-		Engine.Step();
-		Engine.TouchDown(200, 400);
-		Engine.Step();
-		Engine.TouchUp();
+		Charge();
+		Fire();
 		Assert.NotNull(Game.Find("SpecialAttack1(Clone)"));
 		Game.Wait(0.5f);
 
@@ -253,5 +264,46 @@ public class BattleTests : System.IDisposable
 		mobs[1].transform.position = Player.transform.position;
 		Game.Wait(0.5f);
 		Assert.Equal(Player.maxHp, Player.hp);
+	}
+
+	// amulet C, facing right and facing up: the beam hurts what is in front within its reach, not what is beside
+	[Theory]
+	[InlineData(1f, 0f)]
+	[InlineData(0f, 1f)]
+	public void TheBeamSpecialAttackReachesForwardInTheFacing(float x, float y)
+	{
+		SmallFloor(2);
+		Game.Get<GameData>("GameData").equipAmuletType = "C";
+		Engine.LoadScene("Battle");
+		Game.Wait(0.1f);
+		Play();
+		Player.playerDirection = new Vector2(x, y);
+		Charge();
+		List<SmallEnemyManager> mobs = Enemies<SmallEnemyManager>();
+		double hp = mobs[1].hp;
+		mobs[0].transform.position = Player.transform.position + new Vector3(x, y) * 0.6f;
+		mobs[1].transform.position = Player.transform.position + new Vector3(y, x) * 0.6f;
+		Fire();
+		Assert.NotNull(Game.Find("SpecialAttack3(Clone)"));
+		Game.Wait(0.5f);
+
+		// 105 x 3 = 315 kills the 150 hp mob in front
+		Assert.Equal(315, Bm.maxdamage);
+		Assert.Equal(1, Bm.targetNumber);
+		Assert.Equal(hp, mobs[1].hp);
+	}
+
+	// a first tap reaches the scene after its Starts: on 4-5 story 5 has begun, so Waiting refuses it
+	[Fact]
+	public void AFirstTapOnFloor45WaitsUnderTheStory()
+	{
+		Game.Start("Battle");
+		GameData data = Game.Get<GameData>("GameData");
+		(data.battleStage, data.battleFloor) = (3, 4);
+		Engine.LoadScene("Battle");
+		Game.Tap("Waiting");
+		Game.Wait(1.2f);
+		Assert.True(Game.Find("Canvas").GetComponent<BattleUIManager>().storyFlg);
+		Assert.Equal(BattleManager.GAME_STATUS.READY, Bm.game_status);
 	}
 }

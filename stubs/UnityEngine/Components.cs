@@ -253,10 +253,7 @@ namespace UnityEngine
 		}
 		internal virtual float Radius => -1f;
 		internal virtual Vector2 Size => Vector2.zero;
-		internal Vector2 Center
-		{
-			get { Vector3 s = transform.lossyScale; return (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y); }
-		}
+		internal Vector2 Center => transform.TransformPoint(offset);  // the offset turns and scales with the object
 		/// <summary>Axis-aligned bounds of the (rotated) box, or of the circle.</summary>
 		internal (Vector2 min, Vector2 max) Bounds()
 		{

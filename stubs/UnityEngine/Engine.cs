@@ -275,9 +275,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.Advance();
-			var scripts = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-			foreach (var mb in scripts)
-				if (!mb.started && mb.awoken && mb.isActiveAndEnabled) { mb.started = true; CallByName(mb, "Start", null, false); }
+			var scripts = StartPending();
 			Physics();
 			foreach (var mb in scripts)
 				if (mb.started && mb.isActiveAndEnabled) CallByName(mb, "Update", null, false);
@@ -302,6 +300,15 @@ namespace UnityEngine
 			PlayerPrefs.Flush();
 			Input.EndFrame();
 			if (pendingScene != null) { var s = pendingScene; pendingScene = null; LoadScene(s); }
+		}
+
+		/// <summary>Runs Start on the active scripts that have not started yet; returns the active scripts.</summary>
+		static List<MonoBehaviour> StartPending()
+		{
+			var scripts = Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+			foreach (var mb in scripts)
+				if (!mb.started && mb.awoken && mb.isActiveAndEnabled) { mb.started = true; CallByName(mb, "Start", null, false); }
+			return scripts;
 		}
 
 		public static void Wait(float seconds)
@@ -331,6 +338,7 @@ namespace UnityEngine
 
 		public static bool Tap(string name)
 		{
+			StartPending();  // no input reaches a scene before its first frame's Starts
 			var button = Live().Where(g => g.name == name && g.activeInHierarchy)
 				.Select(g => g.GetComponent<UI.Button>()).FirstOrDefault(b => b != null && b.enabled && b.interactable);
 			if (button == null) return false;
