@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +46,12 @@ public class AfterFloorTests
 		return Game.Get<Result>("Result");
 	}
 
+	static System.Collections.Generic.IEnumerable<GameObject> LevelUpEffects() => Engine.Objects.Where(g => g.name == "LevelUpAction(Clone)");
+
+	static (string, string, string) StatusBar() => (Text("txtLv"), Text("txtExp"), Text("txtGold"));
+
+	static string Text(string name) => Game.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
 	[Fact]
 	public void AClearedFloorRanksPaysLevelsUpRollsItemsSavesAndNextGoesToTheNextFloor()
 	{
@@ -73,8 +80,15 @@ public class AfterFloorTests
 		Assert.Equal(3, data.eachStageRank[1, 0]);
 		Assert.Equal(3, data.maxCombo);
 
-		// the count-up ends on the same figures, then the buttons come
-		Game.Wait(12f);
+		// the count-up ends on the same figures, the status bar's level rolled up with one level-up effect, then the buttons come
+		var effects = new System.Collections.Generic.HashSet<GameObject>();
+		for (int i = 0; i < 360; i++)
+		{
+			Engine.Step();
+			effects.UnionWith(LevelUpEffects());
+		}
+		Assert.Single(effects);
+		Assert.Equal(("Lv " + lv, "210 / " + next.ToString("n0"), "85 G"), StatusBar());
 		Assert.Equal("100%：", result.hpPercent.text);
 		Assert.Equal("200", result.bonusExpDisplay.text);
 		Assert.Equal("80", result.bonusGoldDisplay.text);
@@ -114,14 +128,22 @@ public class AfterFloorTests
 	[Fact]
 	public void ATapSkipsTheCountUpToTheFinalFiguresAndTownGoesToTown()
 	{
-		Battle();
+		GameData data = Battle();
+		(data.exp, data.nextLv) = (90, 100);
 		Result result = Clear(exp: 100, gold: 40, items: 1, combo: 25, hp: 60, seed: NoOffer);
-		Game.Wait(1.5f);
+		// skipped once the exp count has passed the next level: its effect is not shown again
+		for (int i = 0; i < 360 && !LevelUpEffects().Any(); i++)
+		{
+			Engine.Step();
+		}
+		Assert.Equal("Lv 2", Text("txtLv"));
 		Assert.NotEqual("150", result.bonusExpDisplay.text);
 
 		Engine.TouchDown(100, 100);
 		Engine.Step();
 		Engine.TouchUp();
+		Assert.Single(LevelUpEffects());
+		Assert.Equal(("Lv 2", "240 / 300", "60 G"), StatusBar());
 		Assert.Equal("60%：", result.hpPercent.text);
 		Assert.Equal("25：", result.maxComboDisplay.text);
 		Assert.Equal("150", result.bonusExpDisplay.text);

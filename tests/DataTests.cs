@@ -80,6 +80,9 @@ public class DataTests
 		Assert.InRange(100000, needed - ExperienceTable.EXP_TABLE[data.lv], needed - 1);
 		Assert.Equal(100 + 5 * (data.lv - 1), data.maxHp);
 		Assert.Equal("LEVELUP", SoundManager.Instance.seSource.lastOneShot.name);
+		Game.Wait(0.04f);
+		Assert.Equal(("Lv " + data.lv, data.exp.ToString("n0") + " / " + needed.ToString("n0")),
+			(Game.Find("txtLv").GetComponent<UnityEngine.UI.Text>().text, Game.Find("txtExp").GetComponent<UnityEngine.UI.Text>().text));
 
 		data.exp = 1000000000;
 		debug.SelectGetExp();

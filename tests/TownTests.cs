@@ -33,6 +33,8 @@ public class TownTests
 		OpenShop("weaponname0", "btnBuy");
 
 		Assert.Equal(4000, data.gold);
+		Game.Wait(0.04f);
+		Assert.Equal("4,000 G", TextOf("txtGold"));  // the status bar follows within a frame
 		Assert.True(data.weaponSoldFlg[1]);
 		Assert.True(Game.Find("weaponname0").transform.parent.Find("soldOutFilter").gameObject.activeSelf);
 		Assert.NotNull(Game.Find("ChangeEquip(Clone)"));
