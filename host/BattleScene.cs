@@ -10,9 +10,7 @@ static partial class Scenes
 		if (!GameObject.FindGameObjectWithTag ("GameData")) {
 			Object.Instantiate (GameDataPref ());
 		}
-		if (!GameObject.FindGameObjectWithTag ("SoundManager")) {
-			Object.Instantiate (SoundManagerPref ());
-		}
+		KeepSoundManager ();
 
 		GameObject camera = BattleTag (new GameObject ("MainCamera"), "MainCamera");
 		camera.AddComponent<Camera> ().depth = 1;

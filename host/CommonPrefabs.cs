@@ -13,6 +13,14 @@ static partial class Scenes
 		return pref;
 	}
 
+	// a scene started directly (--scene NAME) makes the sound player the previous scene would have kept
+	public static void KeepSoundManager()
+	{
+		if (!GameObject.FindGameObjectWithTag ("SoundManager")) {
+			UnityEngine.Object.Instantiate (SoundManagerPref ());
+		}
+	}
+
 	// two AudioSources (BGM, SE) and a placeholder clip per enum value, named after it
 	public static GameObject SoundManagerPref()
 	{

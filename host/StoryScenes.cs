@@ -45,10 +45,7 @@ static partial class Scenes
 
 	public static void Ending()
 	{
-		// started here directly (--scene Ending): the battle would have made it
-		if (!GameObject.FindGameObjectWithTag ("SoundManager")) {
-			Object.Instantiate (SoundManagerPref ());
-		}
+		KeepSoundManager ();
 		GameObject canvas = StoryCanvas ();
 		EndingManager m = new GameObject ("EndingManager").AddComponent<EndingManager> ();
 		m.endingData = Resources.Load<EndingStoryData> ("EndingStoryData");
