@@ -33,6 +33,10 @@ public class CNThrowableTouchpad : CNTouchpad
     {
         base.Update();
 
+		// While the finger is held, the base has already reported this frame's swipe.
+		if (IsCurrentlyTweaking)
+			return;
+
 		// Once the squared length falls to 0.001 (length about 0.03), snap to zero so the coasting
 		// stops instead of shrinking forever.
 		if (CurrentAxisValues.sqrMagnitude <= 0.001f)

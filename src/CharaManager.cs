@@ -1091,7 +1091,7 @@ public class CharaManager : MonoBehaviour
         sprite.sortingLayerName = "DefeatPlayer";
         battleManager.CallGameOverWindow();
 
-        if (spa_status == SPECIALATTACK_STATUS.GIANT)
+        if (giantFlg)
         {
             StartCoroutine("EndGiantAction");
         }

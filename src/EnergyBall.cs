@@ -100,7 +100,7 @@ public class EnergyBall : MonoBehaviour
                     loc_x = Random.Range(-1f, 1f);
                 }
 
-                direction = chara.position + new Vector3(loc_x, loc_y, 0);
+                direction = targetDistance + new Vector3(loc_x, loc_y, 0);
 
                 //**正規化**//
                 direction = direction.normalized;

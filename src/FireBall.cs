@@ -36,8 +36,6 @@ public class FireBall : MonoBehaviour
 
             if(transform.localPosition == playerPos && !explosionFlg)
             {
-                explosionFlg = true;
-
                 CallExplosionAction();
 
             }
@@ -75,6 +73,13 @@ public class FireBall : MonoBehaviour
 
     private void CallExplosionAction()
     {
+        // A hit and the arrival in one frame, or two hits in one step, still make one explosion.
+        if (explosionFlg)
+        {
+            return;
+        }
+        explosionFlg = true;
+
         GameObject explosion = Instantiate(largeFBPref, transform.localPosition, Quaternion.identity) as GameObject;
         Explosion expl = explosion.GetComponent<Explosion>();
         expl.attackpower = attackpower;

@@ -91,7 +91,7 @@ public class GolemAttackAction : MonoBehaviour {
                 //カウントを初期化
                 attackcount = 0;
                 //攻撃抽選
-                lot = Random.Range(0, 99);
+                lot = Random.Range(0, 100);
                 //抽選に当選したら
                 if (lot < ATTACK_PROBILITY) {
 

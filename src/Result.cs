@@ -215,10 +215,10 @@ public class Result : MonoBehaviour {
 	//各リザルトの評価計算
 	void EachCalculation(){
 		// Multiplying by 1.0f forces float division; with ints, any hp below maxHp would give 0.
-		// The ratio becomes a whole percent, rounded up under 0.001 and down otherwise. For
-		// example, 1/2000 gives 1, and 799/1000 gives 79 (rank B).
+		// The ratio becomes a whole percent, rounded up under 0.01 and down otherwise. For
+		// example, 1/2000 and 5/1000 give 1, and 799/1000 gives 79 (rank B).
 		remainingHp = charaManager.hp * 1.0f / charaManager.maxHp;
-		if (remainingHp < 0.001f) {
+		if (remainingHp < 0.01f) {
 			remainingHp = Mathf.CeilToInt (remainingHp * 100);
 		} else {
 			remainingHp = Mathf.FloorToInt (remainingHp * 100);

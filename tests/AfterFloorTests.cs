@@ -305,4 +305,19 @@ public class AfterFloorTests
 		Assert.Equal("Town", Engine.SceneName);
 		Assert.Empty(Engine.errors);
 	}
+
+	// with the giant ring equipped but never used, death leaves sp as it was
+	[Fact]
+	public void DeathWithTheGiantRingUnusedLeavesSpAsItWas()
+	{
+		Battle().equipAmuletType = "D";
+		Engine.LoadScene("Battle");
+		Game.Wait(0.1f);
+		Game.Tap("Waiting");
+		Game.Wait(1.1f);
+		CharaManager player = Game.Get<CharaManager>("Player");
+		int sp = player.sp;
+		Die();
+		Assert.Equal(sp, player.sp);
+	}
 }

@@ -306,4 +306,21 @@ public class BattleTests : System.IDisposable
 		Assert.True(Game.Find("Canvas").GetComponent<BattleUIManager>().storyFlg);
 		Assert.Equal(BattleManager.GAME_STATUS.READY, Bm.game_status);
 	}
+
+	// a throwable pad gives the whole swipe while the finger is held, then coasts 90% a frame after the lift
+	[Fact]
+	public void TheThrowableTouchpadReportsTheSwipeWhileHeldAndCoastsAfterTheLift()
+	{
+		Battle();
+		Game.Find("CNTouchpad").SetActive(false);
+		new GameObject("ThrowablePad").AddComponent<CNThrowableTouchpad>();
+		Engine.TouchDown(200, 400);
+		Engine.Step();
+		Engine.TouchMove(260, 400);
+		Engine.Step();
+		Assert.Equal(1f, CnControls.CnInputManager.GetAxis("Horizontal"));
+		Engine.TouchUp();
+		Engine.Step();
+		Assert.Equal(0.9f, CnControls.CnInputManager.GetAxis("Horizontal"), 5);
+	}
 }

@@ -226,6 +226,16 @@ public class BossTests : System.IDisposable
 		}
 		// each attack ends (a ball, a beam or a cleave) and the next one comes after a new wait
 		Assert.True(attacks >= 3);
+
+		// with the boss high and the player below it, above the origin, all four balls head down to the player
+		evileye.transform.position = new Vector3(0f, 1.77f);
+		Player.transform.position = new Vector3(0f, 1.1f);
+		List<GameObject> earlier = Engine.Objects.ToList();
+		evileye.SendMessage("EnergyBallAction");
+		Engine.Step();
+		List<EnergyBall> balls = Engine.Objects.Except(earlier).Select(g => g.GetComponent<EnergyBall>()).Where(b => b != null).ToList();
+		Assert.Equal(4, balls.Count);
+		Assert.All(balls, b => Assert.True(b.direction.y < 0));
 	}
 
 	[Fact]
