@@ -236,7 +236,7 @@ public class BattleUIManager : MonoBehaviour
 				iTween.Pause (GameObject.FindGameObjectWithTag ("MainCamera").gameObject);
 				
 				// ポーズキャンバスを生成する
-				GameObject pause = Instantiate (pausePref) as GameObject;
+				GameObject pause = Instantiate (pausePref);
 				pause.transform.SetParent (GameObject.FindGameObjectWithTag ("FrontWindowPlace").transform, false);
 				
 		}
@@ -300,7 +300,7 @@ public class BattleUIManager : MonoBehaviour
 				if (!playerShieldFlg) {
 						// フラグをたて、シールドcanvas生成
 						playerShieldFlg = true;
-						Shield = (GameObject)Instantiate (shieldObj);
+						Shield = Instantiate (shieldObj);
 						
 						// フラグにより、当たり判定を動的に調整
 						BoxCollider2D boxCol = Shield.GetComponent<BoxCollider2D> ();

@@ -87,8 +87,8 @@ public class BossManager : MonoBehaviour
 
 		if (battleManager.enemyDamageEffectFlg == true)
 		{
-			GameObject DamegeEfectGO = (GameObject)Instantiate(damageEffectPref, transform.position, Quaternion.identity);
-			DamegeEfectGO.GetComponent<AttackEffect>().RandomActivateEffect((Vector2)transform.position);
+			GameObject DamegeEfectGO = Instantiate(damageEffectPref, transform.position, Quaternion.identity);
+			DamegeEfectGO.GetComponent<AttackEffect>().RandomActivateEffect(transform.position);
 		}
 
 		IncomingDamage(dmg);
@@ -104,7 +104,7 @@ public class BossManager : MonoBehaviour
 	{
 		if (battleManager.enemyDamageDisplayFlg == true)
 		{
-			GameObject DamageNumGO = (GameObject)Instantiate(damageNumEffectPref, transform.position + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
+			GameObject DamageNumGO = Instantiate(damageNumEffectPref, transform.position + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
 			DamageNumGO.GetComponent<Damege>().damage_status = global::Damege.DAMAGE_STATUS.ENEMY;
 			DamageNumGO.GetComponent<Damege>().SetDmg(dmg);
 		}
@@ -146,7 +146,7 @@ public class BossManager : MonoBehaviour
 		{
 			battleManager.GetExpAction(exp + Mathf.FloorToInt(exp * (Constant.COLLECTION_BUFF_EXP * gamedata.collectionExp)));
 
-			GameObject goldGO = (GameObject)Instantiate(dropPref[0], transform.position, Quaternion.Euler(-90f, 0f, 0f));
+			GameObject goldGO = Instantiate(dropPref[0], transform.position, Quaternion.Euler(-90f, 0f, 0f));
 			goldGO.GetComponent<DropGold>().gold = gold + Mathf.FloorToInt(gold * (Constant.COLLECTION_BUFF_GOLD * gamedata.collectionGold));
 
 			int itemRandom = Random.Range(0, 100000);

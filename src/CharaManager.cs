@@ -325,7 +325,7 @@ public class CharaManager : MonoBehaviour
                             if (!chargeflg)
                             {
                                 chargeflg = true;
-                                charge = Instantiate(chargePref, transform.localPosition, Quaternion.identity) as GameObject;
+                                charge = Instantiate(chargePref, transform.localPosition, Quaternion.identity);
                                 animator = charge.GetComponent<Animator>();
                             }
                             else
@@ -995,7 +995,7 @@ public class CharaManager : MonoBehaviour
                 }
 
                 //ダメージの数字表示
-                var damageNum = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0, 0.15f, 0), Quaternion.identity) as GameObject;
+                var damageNum = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0, 0.15f, 0), Quaternion.identity);
                 damageNum.GetComponent<Damege>().damage_status = global::Damege.DAMAGE_STATUS.PLAYER;
                 damageNum.GetComponent<Damege>().SetDmg(dmg);
 
@@ -1190,7 +1190,7 @@ public class CharaManager : MonoBehaviour
         sp = sp - dmg;
 
         //ダメージの数字表示
-        var damageNum = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0, 0.15f, 0), Quaternion.identity) as GameObject;
+        var damageNum = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0, 0.15f, 0), Quaternion.identity);
         damageNum.GetComponent<Damege>().damage_status = global::Damege.DAMAGE_STATUS.SHIELD;
 
         if (sp >= 0)

@@ -119,18 +119,18 @@ public class DragonAttackAction : MonoBehaviour
 		{
 			case ATTACK_TYPE_STATUS.CLAW:
 				// 爪はEndActionで終わりを伝える
-				GameObject clawObj = Instantiate(attackPref[0], transform.position + bossManager.movement * 0.4f, Quaternion.Euler(0, 0, radius)) as GameObject;
+				GameObject clawObj = Instantiate(attackPref[0], transform.position + bossManager.movement * 0.4f, Quaternion.Euler(0, 0, radius));
 				clawObj.GetComponent<DragonClaw>().attackpower = bossManager.attackpower;
 				break;
 
 			case ATTACK_TYPE_STATUS.FIREBREATH:
 				// ブレスはDestroyObjで終わりを伝える
-				GameObject breathObj = Instantiate(attackPref[1], transform.position + bossManager.movement * 0.3f, Quaternion.Euler(0, 0, radius)) as GameObject;
+				GameObject breathObj = Instantiate(attackPref[1], transform.position + bossManager.movement * 0.3f, Quaternion.Euler(0, 0, radius));
 				breathObj.GetComponent<DragonFireBreath>().attackpower = bossManager.attackpower;
 				break;
 
 			case ATTACK_TYPE_STATUS.SHOCKWAVE:
-				GameObject waveObj = Instantiate(attackPref[2], transform.position, Quaternion.identity) as GameObject;
+				GameObject waveObj = Instantiate(attackPref[2], transform.position, Quaternion.identity);
 				waveObj.GetComponent<DragonShockWave>().attackpower = Mathf.FloorToInt(bossManager.attackpower * 1.2f);
 				AfterAttackAction();
 				break;
@@ -144,7 +144,7 @@ public class DragonAttackAction : MonoBehaviour
 					{
 						stonePos = new Vector3(Random.Range(Constant.MIN_POSITION[0], Constant.MAX_POSITION[0]), Random.Range(Constant.MIN_POSITION[1], Constant.MAX_POSITION[1]), 0);
 					}
-					GameObject stoneObj = Instantiate(attackPref[3], stonePos, Quaternion.identity) as GameObject;
+					GameObject stoneObj = Instantiate(attackPref[3], stonePos, Quaternion.identity);
 					stoneObj.GetComponent<Stonefall>().attackpower = bossManager.attackpower;
 				}
 				AfterAttackAction();

@@ -193,12 +193,12 @@ public class DullahanAttackAction : MonoBehaviour {
 					attack_type_status = ATTACK_TYPE_STATUS.CHARGE;
 					// The charge hitbox is spawned now so ChargeAction can arm it later;
 					// AfterAttackAction destroys it.
-					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity) as GameObject;
+					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity);
 					animator.SetTrigger ("AttackWaiting");
 					// チャージアンドショックウェーブ
 				} else {
 					attack_type_status = ATTACK_TYPE_STATUS.CHARGE_AND_SHOCKWAVE;
-					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity) as GameObject;
+					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity);
 					animator.SetTrigger ("AttackWaiting");
 				}
 			// 遠距離
@@ -210,12 +210,12 @@ public class DullahanAttackAction : MonoBehaviour {
 					// チャージアタック
 				} else if(lot < LONG_CHARGE){
 					attack_type_status = ATTACK_TYPE_STATUS.CHARGE;
-					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity) as GameObject;
+					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity);
 					animator.SetTrigger ("AttackWaiting");
 					// チャージアンドショックウェーブ
 				} else {
 					attack_type_status = ATTACK_TYPE_STATUS.CHARGE_AND_SHOCKWAVE;
-					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity) as GameObject;
+					chargeAttackObj = Instantiate (attackPref [2], transform.position, Quaternion.identity);
 					animator.SetTrigger ("AttackWaiting");
 				}
 			}

@@ -49,7 +49,7 @@ public class EndingManager : MonoBehaviour
 	// 4 + 2 + 4 行、オープニングと同じ配分
 	private IEnumerator EndingPhase1()
 	{
-		EdPh1Set ph1 = (Instantiate (imgPhase1Objec) as GameObject).GetComponent<EdPh1Set> ();
+		EdPh1Set ph1 = Instantiate (imgPhase1Objec).GetComponent<EdPh1Set> ();
 		ph1.FadeIn ();
 
 		yield return new WaitForSeconds (0.5f);
@@ -65,7 +65,7 @@ public class EndingManager : MonoBehaviour
 
 	private IEnumerator EndingPhase2()
 	{
-		EdPh2Set ph2 = (Instantiate (imgPhase2Objec) as GameObject).GetComponent<EdPh2Set> ();
+		EdPh2Set ph2 = Instantiate (imgPhase2Objec).GetComponent<EdPh2Set> ();
 		ph2.FadeIn ();
 
 		yield return new WaitForSeconds (0.5f);
@@ -81,7 +81,7 @@ public class EndingManager : MonoBehaviour
 
 	private IEnumerator EndingPhase3()
 	{
-		EdPh3Set ph3 = (Instantiate (imgPhase3Objec) as GameObject).GetComponent<EdPh3Set> ();
+		EdPh3Set ph3 = Instantiate (imgPhase3Objec).GetComponent<EdPh3Set> ();
 		ph3.FadeIn ();
 		ph3.StartActionScroll (30f);
 

@@ -197,7 +197,7 @@ public class EvileyeAttackAction : MonoBehaviour
 
         for(int i = 0; i < 4; i++)
         {
-            var attackObj = Instantiate(attackPref[0], pointPos, Quaternion.identity) as GameObject;
+            var attackObj = Instantiate(attackPref[0], pointPos, Quaternion.identity);
             var ene = attackObj.GetComponent<EnergyBall>();
             // Each ball gets 1.2× power, floored, so 25 becomes 30.
             ene.attackpower = Mathf.FloorToInt(bossManager.attackpower * 1.2f);
@@ -210,7 +210,7 @@ public class EvileyeAttackAction : MonoBehaviour
 
         Vector3 pointPos = transform.localPosition + new Vector3(0, 0.16f, 0);
 
-        var attackObj = Instantiate(attackPref[1], pointPos, Quaternion.identity) as GameObject;
+        var attackObj = Instantiate(attackPref[1], pointPos, Quaternion.identity);
         var beam = attackObj.GetComponent<Beam>();
 
         beam.radius = beamRadius;
@@ -223,7 +223,7 @@ public class EvileyeAttackAction : MonoBehaviour
 
         Vector3 pointPos = transform.localPosition + new Vector3(0, 0.16f, 0);
 
-        var attackObj = Instantiate(attackPref[1], pointPos, Quaternion.identity) as GameObject;
+        var attackObj = Instantiate(attackPref[1], pointPos, Quaternion.identity);
         var beam = attackObj.GetComponent<Beam>();
 
         beam.radius = beamRadius - 40;
@@ -266,7 +266,7 @@ public class EvileyeAttackAction : MonoBehaviour
         switch (attack_type_status)
         {
             case ATTACK_TYPE_STATUS.HOMINGBEAM:
-                var obj = Instantiate(noticePref[0], bossManager.playerPos, Quaternion.identity) as GameObject;
+                var obj = Instantiate(noticePref[0], bossManager.playerPos, Quaternion.identity);
                 var cir = obj.GetComponent<NoticeAction>();
 
                 // The homing warning circle stays 1.5 seconds at the player's position.
@@ -276,7 +276,7 @@ public class EvileyeAttackAction : MonoBehaviour
             case ATTACK_TYPE_STATUS.CLEAVEBEAM:
                 Vector3 pointPos = transform.localPosition + new Vector3(0, 0.16f, 0);
 
-                var attackObj = Instantiate(noticePref[1], bossManager.playerPos, Quaternion.identity) as GameObject;
+                var attackObj = Instantiate(noticePref[1], bossManager.playerPos, Quaternion.identity);
                 var line = attackObj.GetComponent<NoticeAction>();
 
                 // The line is created at the player's position and then moved to the beam origin,

@@ -27,7 +27,7 @@ public class Explosion : MonoBehaviour
 
     private void CallFlameAction()
     {
-        GameObject flame = Instantiate(flamePref, transform.localPosition, Quaternion.identity) as GameObject;
+        GameObject flame = Instantiate(flamePref, transform.localPosition, Quaternion.identity);
         Flame flames = flame.GetComponent<Flame>();
         // The flame gets 40% of the explosion's power, rounded down: 25 becomes 10, and any power
         // of 2 or less becomes 0.

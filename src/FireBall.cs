@@ -80,7 +80,7 @@ public class FireBall : MonoBehaviour
         }
         explosionFlg = true;
 
-        GameObject explosion = Instantiate(largeFBPref, transform.localPosition, Quaternion.identity) as GameObject;
+        GameObject explosion = Instantiate(largeFBPref, transform.localPosition, Quaternion.identity);
         Explosion expl = explosion.GetComponent<Explosion>();
         expl.attackpower = attackpower;
 

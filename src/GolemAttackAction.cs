@@ -182,7 +182,7 @@ public class GolemAttackAction : MonoBehaviour {
     private void LongRangeAttack() {
         // Called from the throw animation. The stone is spawned 0.4 units above the golem and aims
         // at the player position as it is at this moment.
-        GameObject stone = Instantiate(attackPref[0]) as GameObject;
+        GameObject stone = Instantiate(attackPref[0]);
         GolemStone golemstone = stone.GetComponent<GolemStone>();
         stone.transform.position = this.transform.position + new Vector3(0, 0.4f ,0);
         golemstone.attackpower = menemymanager.attackpower;

@@ -174,7 +174,7 @@ public class HarpyAttackAction : MonoBehaviour
 
 		Vector3 playerdirection = playerinfo.normalized;
 
-		GameObject t = Instantiate(attackPref[0]) as GameObject;
+		GameObject t = Instantiate(attackPref[0]);
 
 		t.transform.localPosition = arrow_pref_pos;
 		Tornado tscript = t.GetComponent<Tornado>();

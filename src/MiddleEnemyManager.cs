@@ -175,7 +175,7 @@ public class MiddleEnemyManager : MonoBehaviour
 
     void CallHpGuage()
     {
-        hpGuageObj = (GameObject)Instantiate(hpGuage);
+        hpGuageObj = Instantiate(hpGuage);
         hpGuageSlider = hpGuageObj.GetComponent<Slider>();
         // Truncates, so hp 150.7 gives a maximum of 150.
         hpGuageSlider.maxValue = (int)hp;
@@ -214,13 +214,13 @@ public class MiddleEnemyManager : MonoBehaviour
 
         if (battleManager.enemyDamageEffectFlg == true)
         {
-            GameObject DamegeEfectGO = (GameObject)Instantiate(damageEffectPref, transform.localPosition, Quaternion.identity);
-            DamegeEfectGO.GetComponent<AttackEffect>().RandomActivateEffect((Vector2)transform.localPosition);
+            GameObject DamegeEfectGO = Instantiate(damageEffectPref, transform.localPosition, Quaternion.identity);
+            DamegeEfectGO.GetComponent<AttackEffect>().RandomActivateEffect(transform.localPosition);
         }
 
         if (battleManager.enemyDamageDisplayFlg == true)
         {
-            GameObject DamageNumGO = (GameObject)Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
+            GameObject DamageNumGO = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
             DamageNumGO.GetComponent<Damege>().damage_status = global::Damege.DAMAGE_STATUS.ENEMY;
             DamageNumGO.GetComponent<Damege>().SetDmg(dmg);
         }
@@ -268,7 +268,7 @@ public class MiddleEnemyManager : MonoBehaviour
 
         if (battleManager.enemyDamageDisplayFlg == true)
         {
-            GameObject DamageNumGO = (GameObject)Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
+            GameObject DamageNumGO = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
             DamageNumGO.GetComponent<Damege>().damage_status = global::Damege.DAMAGE_STATUS.ENEMY;
             DamageNumGO.GetComponent<Damege>().SetDmg(dmg);
         }
@@ -343,7 +343,7 @@ public class MiddleEnemyManager : MonoBehaviour
 
     void DropGoldAction()
     {
-        GameObject goldGO = (GameObject)Instantiate(dropPref[0], transform.localPosition, Quaternion.Euler(-90f, 0f, 0f));
+        GameObject goldGO = Instantiate(dropPref[0], transform.localPosition, Quaternion.Euler(-90f, 0f, 0f));
         DropGold dropGold = goldGO.GetComponent<DropGold>();
         dropGold.gold = gold + Mathf.FloorToInt(gold * (Constant.COLLECTION_BUFF_GOLD * gamedata.collectionGold));
     }

@@ -223,7 +223,7 @@ public class MinotaurAttackAction : MonoBehaviour {
 		Vector3 attackpos = transform.position + new Vector3 (direction.x * 0.45f, direction.y * 0.5f,0);
 
 
-		GameObject s = Instantiate (attackPref) as GameObject;
+		GameObject s = Instantiate (attackPref);
 		MinoturShockWave wscript = s.GetComponent<MinoturShockWave> ();
 
 			s.transform.position = attackpos;

@@ -66,7 +66,7 @@ public class OpeningManager : MonoBehaviour
 
 	private IEnumerator OpeningPhase1()
 	{
-        GameObject ph1SetObj = Instantiate (imgPhase1Objec) as GameObject;
+        GameObject ph1SetObj = Instantiate (imgPhase1Objec);
         Ph1Set ph1 = ph1SetObj.GetComponent<Ph1Set> ();
         ph1.FadeIn ();
 
@@ -90,7 +90,7 @@ public class OpeningManager : MonoBehaviour
 
 	private IEnumerator OpeningPhase2()
 	{
-        GameObject ph2SetObj = Instantiate (imgPhase2Objec) as GameObject;
+        GameObject ph2SetObj = Instantiate (imgPhase2Objec);
         Ph2Set ph2 = ph2SetObj.GetComponent<Ph2Set> ();
         ph2.FadeIn ();
 
@@ -106,7 +106,7 @@ public class OpeningManager : MonoBehaviour
 
     private IEnumerator OpeningPhase3()
     {
-        GameObject ph3SetObj = Instantiate (imgPhase3Objec) as GameObject;
+        GameObject ph3SetObj = Instantiate (imgPhase3Objec);
         Ph3Set ph3 = ph3SetObj.GetComponent<Ph3Set> ();
         ph3.FadeIn ();
         ph3.StartActionScroll1 (35f);

@@ -190,7 +190,7 @@ public class ShadowKnightAttackAction : MonoBehaviour
 		Vector3 attackpos = transform.position + direction * 0.15f;
 
 
-		GameObject s = Instantiate (attackPref) as GameObject;
+		GameObject s = Instantiate (attackPref);
 		ShadowKnightShockWave attackscript =  s.GetComponent<ShadowKnightShockWave>();
 
 		s.transform.position = attackpos;

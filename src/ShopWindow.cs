@@ -704,7 +704,7 @@ public class ShopWindow : PopUpWindowBase {
             //お金がたりていなかったらエラー表示
             if (gameData.gold < currentGold)
             {
-                GameObject obj = (GameObject)Instantiate(errMsgWindow);
+                GameObject obj = Instantiate(errMsgWindow);
                 ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
                 script.payment_type = ShopErrMsgWindow.PAYMENT_TYPE.GOLD;
             }
@@ -773,7 +773,7 @@ public class ShopWindow : PopUpWindowBase {
 
                     if (nowEquipNo < selectEquipNo)
                     {
-                        GameObject obj = (GameObject)Instantiate(changeEquip);
+                        GameObject obj = Instantiate(changeEquip);
                         ShopChangeNewEquipment script = obj.GetComponent<ShopChangeNewEquipment>();
 
                         script.equipNo = selectEquipNo;
@@ -795,7 +795,7 @@ public class ShopWindow : PopUpWindowBase {
 
                     if (nowEquipNo != selectEquipNo)
                     {
-                        GameObject obj = (GameObject)Instantiate(changeEquip);
+                        GameObject obj = Instantiate(changeEquip);
                         ShopChangeNewEquipment script = obj.GetComponent<ShopChangeNewEquipment>();
 
                         script.equipNo = selectEquipNo;
@@ -815,7 +815,7 @@ public class ShopWindow : PopUpWindowBase {
                 // daily error popup.
                 if (timeStamp <= gameData.DailyRewardDate)
                 {
-                    GameObject obj = (GameObject)Instantiate(errMsgWindow);
+                    GameObject obj = Instantiate(errMsgWindow);
                     ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
                     script.payment_type = ShopErrMsgWindow.PAYMENT_TYPE.DAILY;
                 }
@@ -834,7 +834,7 @@ public class ShopWindow : PopUpWindowBase {
                 int nowCrystal = AppC.ItemStore.GetItemCount("crystal");
                 if (nowCrystal < crystalShopList2[selectedCrystalNo - 1])
                 {
-                    GameObject obj = (GameObject)Instantiate(errMsgWindow);
+                    GameObject obj = Instantiate(errMsgWindow);
                     ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
                     script.payment_type = ShopErrMsgWindow.PAYMENT_TYPE.CRYSTAL;
                 }

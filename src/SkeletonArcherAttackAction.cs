@@ -200,7 +200,7 @@ public class SkeletonArcherAttackAction : MonoBehaviour
 
 			float bulletrotation = radius + 90 - (arrowAngularInterval - arrowAngularInterval * i);
 	
-			GameObject arrowPref = Instantiate (attackPref) as GameObject;
+			GameObject arrowPref = Instantiate (attackPref);
 			Arrow attackscript = arrowPref.GetComponent<Arrow> ();
 		
 			// All arrows spawn at the archer's centre and spread out only by direction.

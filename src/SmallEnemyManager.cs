@@ -115,8 +115,8 @@ public class SmallEnemyManager : MonoBehaviour
 
 		if (battleManager.enemyDamageEffectFlg == true)
 		{
-			GameObject DamegeEfectGO = (GameObject)Instantiate(damageEffectPref, transform.localPosition, Quaternion.identity);
-			DamegeEfectGO.GetComponent<AttackEffect>().RandomActivateEffect((Vector2)transform.localPosition);
+			GameObject DamegeEfectGO = Instantiate(damageEffectPref, transform.localPosition, Quaternion.identity);
+			DamegeEfectGO.GetComponent<AttackEffect>().RandomActivateEffect(transform.localPosition);
 		}
 
 		IncomingDamage(dmg);
@@ -132,7 +132,7 @@ public class SmallEnemyManager : MonoBehaviour
 	{
 		if (battleManager.enemyDamageDisplayFlg == true)
 		{
-			GameObject DamageNumGO = (GameObject)Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
+			GameObject DamageNumGO = Instantiate(damageNumEffectPref, transform.localPosition + new Vector3(0f, 0.15f, 0f), Quaternion.identity);
 			DamageNumGO.GetComponent<Damege>().damage_status = global::Damege.DAMAGE_STATUS.ENEMY;
 			DamageNumGO.GetComponent<Damege>().SetDmg(dmg);
 		}
@@ -171,7 +171,7 @@ public class SmallEnemyManager : MonoBehaviour
 		battleManager.DecreaseTargetNumber(1);
 		battleManager.GetExpAction(exp + Mathf.FloorToInt(exp * (Constant.COLLECTION_BUFF_EXP * gamedata.collectionExp)));
 
-		GameObject goldGO = (GameObject)Instantiate(dropPref[0], transform.localPosition, Quaternion.Euler(-90f, 0f, 0f));
+		GameObject goldGO = Instantiate(dropPref[0], transform.localPosition, Quaternion.Euler(-90f, 0f, 0f));
 		goldGO.GetComponent<DropGold>().gold = gold + Mathf.FloorToInt(gold * (Constant.COLLECTION_BUFF_GOLD * gamedata.collectionGold));
 
 		battleManager.KillMobCount();

@@ -104,7 +104,7 @@ public class TreantAttackAction : MonoBehaviour
 
 	private void CallAcorn(float angle)
 	{
-		GameObject acornObj = Instantiate(attackPref, transform.position, Quaternion.identity) as GameObject;
+		GameObject acornObj = Instantiate(attackPref, transform.position, Quaternion.identity);
 		AcornAttack acorn = acornObj.GetComponent<AcornAttack>();
 		acorn.direction = new Vector3(Mathf.Cos(angle * Mathf.PI / 180), Mathf.Sin(angle * Mathf.PI / 180), 0);
 		acorn.speed = acornSpeed;

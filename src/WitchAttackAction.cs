@@ -207,7 +207,7 @@ public class WitchAttackAction : MonoBehaviour
                 break;
         }
 
-        GameObject circle = Instantiate(magicCirclePref, transform.position + new Vector3(0, -0.5f, 0), Quaternion.identity) as GameObject;
+        GameObject circle = Instantiate(magicCirclePref, transform.position + new Vector3(0, -0.5f, 0), Quaternion.identity);
 
         animator.SetTrigger("Attack");
     }
@@ -258,7 +258,7 @@ public class WitchAttackAction : MonoBehaviour
         // Spawned half of bossManager.movement ahead of the boss. center is set before the
         // tornado's first Update, so it spirals around this point.
         Vector3 torPos = transform.position + bossManager.movement * 0.5f;
-        GameObject tornado = Instantiate(attackPref[0]) as GameObject;
+        GameObject tornado = Instantiate(attackPref[0]);
         tornado.transform.position = torPos;
         WitchTornado tor = tornado.GetComponent<WitchTornado>();
         tor.center = torPos;
@@ -274,11 +274,11 @@ public class WitchAttackAction : MonoBehaviour
         // sqrt(0.2) ≈ 0.447 and twice that ≈ 0.894. Since 0.2 + 0.8 = 1, every direction is a unit
         // vector. The eight directions lie at about 26.6° and 63.4° from the x axis, mirrored into
         // all four quadrants, not at even 45° steps.
-        float kakanjo_1 = (float)Mathf.Sqrt(0.2f);
+        float kakanjo_1 = Mathf.Sqrt(0.2f);
         float kakanjo_2 = 2 * kakanjo_1;
         for (int i = 0; i < 8; i++)
         {
-            GameObject eb = Instantiate(attackPref[1]) as GameObject;
+            GameObject eb = Instantiate(attackPref[1]);
             EnergyBall energyball = eb.GetComponent<EnergyBall>();
             energyball.enemy_status = EnergyBall.ENEMY_STATUS.WITCH;
             eb.transform.position = transform.position;
@@ -396,7 +396,7 @@ public class WitchAttackAction : MonoBehaviour
             //射撃間隔
             yield return new WaitForSeconds(0.2f);
             //アロー生成とプロパティ付与
-            GameObject arrow_Obj = Instantiate(attackPref[2]) as GameObject;
+            GameObject arrow_Obj = Instantiate(attackPref[2]);
             // Position and direction were fixed before the 0.2 s wait, so the aimed arrow targets
             // where the player stood before the pause.
             IceArrow fire = arrow_Obj.GetComponent<IceArrow>();
@@ -514,14 +514,14 @@ public class WitchAttackAction : MonoBehaviour
 
         if (verticalThunderFlg)
         {
-            GameObject vThunderObj = Instantiate(attackPref[3]) as GameObject;
+            GameObject vThunderObj = Instantiate(attackPref[3]);
             WitchThunder vthunder = vThunderObj.GetComponent<WitchThunder>();
             vThunderObj.transform.position = verticalThunderStartPosition;
             vthunder.attackpower = bossManager.attackpower;
 
             yield return new WaitForSeconds(0.5f);
 
-            GameObject hThunderObj = Instantiate(attackPref[4]) as GameObject;
+            GameObject hThunderObj = Instantiate(attackPref[4]);
             WitchThunder hthunder = hThunderObj.GetComponent<WitchThunder>();
             hThunderObj.transform.position = horizontalThunderStartPosition;
             hthunder.attackpower = bossManager.attackpower;
@@ -529,14 +529,14 @@ public class WitchAttackAction : MonoBehaviour
         }
         else
         {
-            GameObject hThunderObj = Instantiate(attackPref[4]) as GameObject;
+            GameObject hThunderObj = Instantiate(attackPref[4]);
             WitchThunder hthunder = hThunderObj.GetComponent<WitchThunder>();
             hThunderObj.transform.position = horizontalThunderStartPosition;
             hthunder.attackpower = bossManager.attackpower;
 
             yield return new WaitForSeconds(0.5f);
 
-            GameObject vThunderObj = Instantiate(attackPref[3]) as GameObject;
+            GameObject vThunderObj = Instantiate(attackPref[3]);
             WitchThunder vthunder = vThunderObj.GetComponent<WitchThunder>();
             vThunderObj.transform.position = verticalThunderStartPosition;
             vthunder.attackpower = bossManager.attackpower;
@@ -548,7 +548,7 @@ public class WitchAttackAction : MonoBehaviour
 
     private void FireCircleAction()
     {
-        GameObject fcObj = Instantiate(attackPref[5]) as GameObject;
+        GameObject fcObj = Instantiate(attackPref[5]);
         WitchFireCircle fc = fcObj.GetComponent<WitchFireCircle>();
         // Placed where the player stands at cast time; it does not follow them afterwards.
         fcObj.transform.position = bossManager.playerPos;

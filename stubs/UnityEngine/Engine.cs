@@ -378,7 +378,7 @@ namespace UnityEngine
 		static void Send(Collider2D self, Collider2D other, bool trigger, string phase)
 		{
 			if (self.Dead || other.Dead) return;
-			object arg = trigger ? (object)other : new Collision2D(other);
+			object arg = trigger ? other : new Collision2D(other);
 			var body = self.attachedRigidbody;
 			var targets = self.gameObject.components.AsEnumerable();
 			if (body != null && body.gameObject != self.gameObject) targets = targets.Concat(body.gameObject.components);
