@@ -8,9 +8,9 @@ public static partial class Scenes
 	public static void RegisterAll()
 	{
 		Engine.RegisterScene("Opening", Opening);
-		Engine.RegisterScene("Title", Title);
-		Engine.RegisterScene("Town", Town);
-		Engine.RegisterScene("Battle", Battle);
-		Engine.RegisterScene("Ending", Ending);
+		Engine.RegisterScene(Constant.SCENE_TITLE, Title);
+		Engine.RegisterScene(Constant.SCENE_TOWN, Town);
+		Engine.RegisterScene(Constant.SCENE_BATTLE, Battle);
+		Engine.RegisterScene(Constant.SCENE_ENDING, Ending);
 	}
 }

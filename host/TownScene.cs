@@ -156,10 +156,10 @@ static partial class Scenes
 		TownButton (w.confirmationWindow, "btnConfirmYes", conf, "SelectYes", null, "はい", "Yes");
 		TownButton (w.confirmationWindow, "btnConfirmNo", conf, "DestroyWindow", null, "いいえ", "No");
 
-		w.weaponTab = TownButton (shop, "tabWeapon", w, "SelectTab", 0, "ぶき", "Weapon");
-		w.talismanTab = TownButton (shop, "tabTalisman", w, "SelectTab", 1, "おふだ", "Talisman");
-		w.amuletTab = TownButton (shop, "tabAmulet", w, "SelectTab", 2, "ゆびわ", "Ring");
-		w.crystalTab = TownButton (shop, "tabCrystal", w, "SelectTab", 3, "すいしょう", "Crystal");
+		w.weaponTab = TownButton (shop, "tabWeapon", w, "SelectTab", (int)ShopWindow.SHOP_TYPE.WEAPON, "ぶき", "Weapon");
+		w.talismanTab = TownButton (shop, "tabTalisman", w, "SelectTab", (int)ShopWindow.SHOP_TYPE.TALISMAN, "おふだ", "Talisman");
+		w.amuletTab = TownButton (shop, "tabAmulet", w, "SelectTab", (int)ShopWindow.SHOP_TYPE.AMUlET, "ゆびわ", "Ring");
+		w.crystalTab = TownButton (shop, "tabCrystal", w, "SelectTab", (int)ShopWindow.SHOP_TYPE.CRYSTAL, "すいしょう", "Crystal");
 		foreach (GameObject tab in new GameObject[] { w.weaponTab, w.talismanTab, w.amuletTab, w.crystalTab }) {
 			TownImage (tab, "Activebg");
 		}

@@ -182,6 +182,6 @@ public class OpeningManager : MonoBehaviour
 		}
 
 		SoundManager.Instance.StopBGM ();
-		SceneManager.LoadScene ("Title");
+		SceneManager.LoadScene (Constant.SCENE_TITLE);
 	}
 }

@@ -461,10 +461,10 @@ public class Result : MonoBehaviour {
 		
 		// hpRankDisplay needs at least three elements; one, two or three are shown for C, B and A.
 		hpRankDisplay [0].SetActive (true);
-		if ((int)remaining_hp_rank > 0) {
+		if (remaining_hp_rank > REMAINING_HP_RANK.C) {
 			hpRankDisplay [1].SetActive (true);
 		}
-		if ((int)remaining_hp_rank > 1) {
+		if (remaining_hp_rank > REMAINING_HP_RANK.B) {
 			hpRankDisplay [2].SetActive (true);
 		}
 
@@ -508,10 +508,10 @@ public class Result : MonoBehaviour {
 			yield break;	
 
 		comboRankDisplay [0].SetActive (true);
-		if ((int)combo_rank > 0) {
+		if (combo_rank > COMBO_RANK.C) {
 			comboRankDisplay [1].SetActive (true);
 		}
-		if ((int)combo_rank > 1) {
+		if (combo_rank > COMBO_RANK.B) {
 			comboRankDisplay [2].SetActive (true);
 		}
 		Hashtable rankAction = new Hashtable ();
@@ -826,10 +826,10 @@ public class Result : MonoBehaviour {
 		hpDisplay.text = charaManager.hp + "/" + charaManager.maxHp + " = ";
 		hpPercent.text = remainingHp + "%：";
 		hpRankDisplay [0].SetActive (true);
-		if ((int)remaining_hp_rank > 0) {
+		if (remaining_hp_rank > REMAINING_HP_RANK.C) {
 			hpRankDisplay [1].SetActive (true);
 		}
-		if ((int)remaining_hp_rank > 1) {
+		if (remaining_hp_rank > REMAINING_HP_RANK.B) {
 			hpRankDisplay [2].SetActive (true);
 		}
 	}
@@ -839,10 +839,10 @@ public class Result : MonoBehaviour {
 		}
 		maxComboDisplay.text = battleManager.maxcombo + "：";
 		comboRankDisplay [0].SetActive (true);
-		if ((int)combo_rank > 0) {
+		if (combo_rank > COMBO_RANK.C) {
 			comboRankDisplay [1].SetActive (true);
 		}
-		if ((int)combo_rank > 1) {
+		if (combo_rank > COMBO_RANK.B) {
 			comboRankDisplay [2].SetActive (true);
 		}
 	}
@@ -1230,9 +1230,9 @@ public class Result : MonoBehaviour {
 	//リザルト広告付きボーナス獲得表示に戻る
 	void ResultRewardMovieBonusActionForSkip(){
 		rankPowerDisplay1.transform.localScale = 
-			new Vector3 (1, 1, 1);
+			rankPowerDefaultScale;
 		rankPowerDisplay2.transform.localScale = 
-			new Vector3 (1, 1, 1);
+			rankPowerDefaultScale;
 
 		rankBonusTextDisplay1.color = Color.red;	
 		rankBonusTextDisplay2.color = Color.red;	

@@ -245,8 +245,8 @@ public class ShadowKnightAttackAction : MonoBehaviour
 
 		float d = Mathf.Atan2 (playerpos.y - menemypos.y, playerpos.x - menemypos.x);
 
-		// Converts radians to degrees, where 3.1415927 is pi as a float.
-		radius = (d * 180) / 3.1415927f;
+		// Converts radians to degrees.
+		radius = (d * 180) / Mathf.PI;
 		if (radius < 0) {
 			// Negative angles are moved into the 0 to 360 range. For example, a player down and to
 			// the left gives -135, which becomes 225.

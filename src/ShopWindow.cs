@@ -930,19 +930,19 @@ public class ShopWindow : PopUpWindowBase {
         lblStatus.text = string.Empty;
 
         // 0 is weapon, 1 talisman, 2 ring. Any other value opens the crystal tab.
-        if (type == 0)//武器タブ
+        if (type == (int)SHOP_TYPE.WEAPON)//武器タブ
         {
             weaponSet.SetActive(true);
             weaponTab.transform.FindChild("Activebg").gameObject.SetActive(true);//選択したタブだけをアクティブ表示に変更
             shopStatus = SHOP_TYPE.WEAPON;
         }
-        else if (type == 1)//魔除けタブ
+        else if (type == (int)SHOP_TYPE.TALISMAN)//魔除けタブ
         {
             talismanSet.SetActive(true);
             talismanTab.transform.FindChild("Activebg").gameObject.SetActive(true);
             shopStatus = SHOP_TYPE.TALISMAN;
         }
-        else if (type == 2)//アミュレットタブ
+        else if (type == (int)SHOP_TYPE.AMUlET)//アミュレットタブ
         {
             amuletSet.SetActive(true);
             amuletTab.transform.FindChild("Activebg").gameObject.SetActive(true);

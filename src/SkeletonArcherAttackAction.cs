@@ -249,7 +249,7 @@ public class SkeletonArcherAttackAction : MonoBehaviour
 
 		float d = Mathf.Atan2 (playerpos.y - menemypos.y, playerpos.x - menemypos.x);
 
-		radius = (d * 180) / 3.1415927f;
+		radius = (d * 180) / Mathf.PI;
 
 		//＋－を反転させてかつ360度にする
 		if (radius < 0) {

@@ -46,10 +46,10 @@ public class ZukanManager : PopUpWindowBase {
 			// The Secret cover over the icon is hidden only once at least one item is found.
 			collectionPref [0].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [0].transform.Find ("ItemName").GetComponent<Text> ().text = "聖樹の根っこ";
+			collectionPref [0].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_HP_NAME;
 			collectionPref [0].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionHp;
 			// 効果お知らせ
-			collectionPref [0].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "最大HP" + (gameData.collectionHp * Constant.COLLECTION_BUFF_HP * 100) + "％アップ";
+			collectionPref [0].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_HP_EFFECT_DISPLAY_START + (gameData.collectionHp * Constant.COLLECTION_BUFF_HP * 100) + Constant.COLLECTION_BUFF_HP_EFFECT_DISPLAY_END;
 		}
 
 
@@ -65,10 +65,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [1].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [1].transform.Find ("ItemName").GetComponent<Text> ().text = "月のかけら";
+			collectionPref [1].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SP_NAME;
 			collectionPref [1].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionSp;
 			// 効果お知らせ
-			collectionPref [1].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "最大SP" + (gameData.collectionSp * Constant.COLLECTION_BUFF_SP * 100) + "％アップ";
+			collectionPref [1].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SP_EFFECT_DISPLAY_START + (gameData.collectionSp * Constant.COLLECTION_BUFF_SP * 100) + Constant.COLLECTION_BUFF_SP_EFFECT_DISPLAY_END;
 		}
 
 
@@ -84,10 +84,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [2].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [2].transform.Find ("ItemName").GetComponent<Text> ().text = "星のかけら";
+			collectionPref [2].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SPREG_NAME;
 			collectionPref [2].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionSpReg;
 			// 効果お知らせ
-			collectionPref [2].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "SP回復量" + (gameData.collectionSpReg * Constant.COLLECTION_BUFF_SPREG * 100) + "％アップ";
+			collectionPref [2].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SPREG_EFFECT_DISPLAY_START + (gameData.collectionSpReg * Constant.COLLECTION_BUFF_SPREG * 100) + Constant.COLLECTION_BUFF_SPREG_EFFECT_DISPLAY_END;
 		}
 
 
@@ -103,10 +103,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [3].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [3].transform.Find ("ItemName").GetComponent<Text> ().text = "パワーナッツ";
+			collectionPref [3].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_ATK_NAME;
 			collectionPref [3].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionAtk;
 			// 効果お知らせ
-			collectionPref [3].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "攻撃力" + (gameData.collectionAtk * Constant.COLLECTION_BUFF_ATK * 100) + "％アップ";
+			collectionPref [3].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_ATK_EFFECT_DISPLAY_START + (gameData.collectionAtk * Constant.COLLECTION_BUFF_ATK * 100) + Constant.COLLECTION_BUFF_ATK_EFFECT_DISPLAY_END;
 		}
 
 
@@ -122,10 +122,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [4].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [4].transform.Find ("ItemName").GetComponent<Text> ().text = "金のキノコ";
+			collectionPref [4].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SA_NAME;
 			collectionPref [4].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionSaAtk;
 			// 効果お知らせ
-			collectionPref [4].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "必殺技威力" + (gameData.collectionSaAtk * Constant.COLLECTION_BUFF_SA * 100) + "％アップ";
+			collectionPref [4].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SA_EFFECT_DISPLAY_START + (gameData.collectionSaAtk * Constant.COLLECTION_BUFF_SA * 100) + Constant.COLLECTION_BUFF_SA_EFFECT_DISPLAY_END;
 		}
 
 
@@ -141,10 +141,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [5].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [5].transform.Find ("ItemName").GetComponent<Text> ().text = "銀のキノコ";
+			collectionPref [5].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SACHA_NAME;
 			collectionPref [5].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionSaCha;
 			// 効果お知らせ
-			collectionPref [5].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "必殺技チャージ時間" + (gameData.collectionSaCha * Constant.COLLECTION_BUFF_SACHA * 100) + "%ダウン";
+			collectionPref [5].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_SACHA_EFFECT_DISPLAY_START + (gameData.collectionSaCha * Constant.COLLECTION_BUFF_SACHA * 100) + Constant.COLLECTION_BUFF_SACHA_EFFECT_DISPLAY_END;
 		}
 
 
@@ -160,10 +160,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [6].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [6].transform.Find ("ItemName").GetComponent<Text> ().text = "青い鳥の羽根";
+			collectionPref [6].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_EXP_NAME;
 			collectionPref [6].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionExp;
 			// 効果お知らせ
-			collectionPref [6].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "取得経験値" + (gameData.collectionExp * Constant.COLLECTION_BUFF_EXP * 100) + "％アップ";
+			collectionPref [6].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_EXP_EFFECT_DISPLAY_START + (gameData.collectionExp * Constant.COLLECTION_BUFF_EXP * 100) + Constant.COLLECTION_BUFF_EXP_EFFECT_DISPLAY_END;
 		}
 
 
@@ -179,10 +179,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [7].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [7].transform.Find ("ItemName").GetComponent<Text> ().text = "金のヘビの抜け殻";
+			collectionPref [7].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_GOLD_NAME;
 			collectionPref [7].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionGold;
 			// 効果お知らせ
-			collectionPref [7].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "取得ゴールド" + (gameData.collectionGold * Constant.COLLECTION_BUFF_GOLD * 100) + "％アップ";
+			collectionPref [7].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_GOLD_EFFECT_DISPLAY_START + (gameData.collectionGold * Constant.COLLECTION_BUFF_GOLD * 100) + Constant.COLLECTION_BUFF_GOLD_EFFECT_DISPLAY_END;
 		}
 
 
@@ -198,10 +198,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [8].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [8].transform.Find ("ItemName").GetComponent<Text> ().text = "四つ葉のクローバー";
+			collectionPref [8].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_ITEM_NAME;
 			collectionPref [8].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionItem;
 			// 効果お知らせ
-			collectionPref [8].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "アイテム取得確率" + (gameData.collectionItem * Constant.COLLECTION_BUFF_ITEM * 100) + "％アップ";
+			collectionPref [8].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_ITEM_EFFECT_DISPLAY_START + (gameData.collectionItem * Constant.COLLECTION_BUFF_ITEM * 100) + Constant.COLLECTION_BUFF_ITEM_EFFECT_DISPLAY_END;
 		}
 
 
@@ -217,10 +217,10 @@ public class ZukanManager : PopUpWindowBase {
 		else {
 			collectionPref [9].transform.FindChild ("IconPlace/Secret").gameObject.SetActive (false);
 			// アイテム名・数
-			collectionPref [9].transform.Find ("ItemName").GetComponent<Text> ().text = "幻獣の牙";
+			collectionPref [9].transform.Find ("ItemName").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_BUY_PRICE_NAME;
 			collectionPref [9].transform.Find ("Number").GetComponent<Text> ().text = "×" + gameData.collectionBuyPrice;
 			// 効果お知らせ
-			collectionPref [9].transform.Find ("EffectDisplay").GetComponent<Text> ().text = "装備買値" + (gameData.collectionBuyPrice * Constant.COLLECTION_BUFF_BUY_PRICE * 100) + "％ダウン";
+			collectionPref [9].transform.Find ("EffectDisplay").GetComponent<Text> ().text = Constant.COLLECTION_BUFF_BUY_PRICE_EFFECT_DISPLAY_START + (gameData.collectionBuyPrice * Constant.COLLECTION_BUFF_BUY_PRICE * 100) + Constant.COLLECTION_BUFF_BUY_PRICE_EFFECT_DISPLAY_END;
 		}
 
 	}

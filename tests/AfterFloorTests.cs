@@ -60,7 +60,7 @@ public class AfterFloorTests
 		Result result = Clear(exp: 100, gold: 40, items: 4, combo: 3, hp: 100, seed: NoOffer);
 
 		// hp 100% is rank A: x2
-		Assert.Equal(2, result.stageRank);
+		Assert.Equal((int)Result.REMAINING_HP_RANK.A, result.stageRank);
 		Assert.Equal(210, data.exp);
 		Assert.Equal(85, data.gold);
 		Assert.Equal(85L, data.totalGold);
