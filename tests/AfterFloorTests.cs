@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// issue 7: after the floor — Result, GameOver, Continue and the rewarded movie, in the Battle scene
+// After the floor — Result, GameOver, Continue and the rewarded movie, in the Battle scene
 public class AfterFloorTests
 {
 	// Random seeds for Result.Start: the first draw decides the bonus offer (seed 1: 24, none; seed 16: 8, offered),

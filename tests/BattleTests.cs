@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// issue 5: the battle floor — BattleManager, the enemies, the player's attack, shield and special attack, in the Battle scene
+// The battle floor — BattleManager, the enemies, the player's attack, shield and special attack, in the Battle scene
 public class BattleTests : System.IDisposable
 {
 	// floor tables some tests shorten (Constant's fields are static), put back after each test

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// issue 6: the bosses — BossManager, BossMovement, the boss attacks and the boss prefabs, on each stage's last floor
+// The bosses — BossManager, BossMovement, the boss attacks and the boss prefabs, on each stage's last floor
 public class BossTests : System.IDisposable
 {
 	// the floor rows some tests shorten (Constant's fields are static), put back after each test
