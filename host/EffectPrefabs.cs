@@ -49,7 +49,7 @@ static partial class Scenes
 	}
 
 	// the small enemy of a stage (0..4); stronger and richer each stage
-	public static GameObject SmallEnemyPref(int stage, GameObject effect, GameObject num, GameObject[] drop)
+	public static GameObject SmallEnemyPref(int stage, GameObject effect, GameObject damageNum, GameObject[] drop)
 	{
 		int[] hp = { 150, 400, 1000, 2500, 6000 };
 		int[] atk = { 5, 10, 20, 35, 60 };
@@ -66,7 +66,7 @@ static partial class Scenes
 		s.sprite.sprite = s.imgMove [0];
 		s.animationFrameRate = 0.15f;
 		s.damageEffectPref = effect;
-		s.damageNumEffectPref = num;
+		s.damageNumEffectPref = damageNum;
 		s.dropPref = drop;
 		e.AddComponent<BoxCollider2D> ().size = new Vector2 (0.15f, 0.15f);
 		e.AddComponent<Rigidbody2D> ();
@@ -75,9 +75,9 @@ static partial class Scenes
 	}
 
 	// Golem, Harpy, Minotaur, ShadowKnight, SkeletonArcher
-	public static GameObject[] MiddleEnemyPrefs(GameObject effect, GameObject num, GameObject[] drop)
+	public static GameObject[] MiddleEnemyPrefs(GameObject effect, GameObject damageNum, GameObject[] drop)
 	{
-		GameObject golem = MiddleEnemy ("Golem", 3000, 15, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE1, effect, num, drop);
+		GameObject golem = MiddleEnemy ("Golem", 3000, 15, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE1, effect, damageNum, drop);
 		GolemAttackAction g = golem.AddComponent<GolemAttackAction> ();
 		g.attackIntervalRange = new float[] { 2f, 4f };
 		GameObject stone = EnemyProjectile ("GolemStone", false);
@@ -97,7 +97,7 @@ static partial class Scenes
 		golem.GetComponent<Animator> ().AddClip ("DoubleLariat", 0.8f, (0.2f, "ChangeDoubleLariatFlg"), (0.8f, "AfterAttackAction"));
 		golem.GetComponent<Animator> ().AddClip ("StoneAttack", 0.8f, (0.1f, "UnplugStoneSE"), (0.4f, "LongRangeAttack"), (0.8f, "AfterAttackAction"));
 
-		GameObject harpy = MiddleEnemy ("Harpy", 2000, 10, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE2, effect, num, drop);
+		GameObject harpy = MiddleEnemy ("Harpy", 2000, 10, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE2, effect, damageNum, drop);
 		HarpyAttackAction h = harpy.AddComponent<HarpyAttackAction> ();
 		h.attackIntervalRange = new float[] { 3f, 5f };
 		GameObject tornado = EnemyProjectile ("Tornado", true);
@@ -107,7 +107,7 @@ static partial class Scenes
 		harpy.GetComponent<Animator> ().AddClip ("AttackWaiting", 0.4f, (0.4f, "LongRangeAttack"));
 		harpy.GetComponent<Animator> ().AddClip ("Attack", 0.4f, (0.4f, "ChangeActionIntervalFlg"));
 
-		GameObject minotaur = MiddleEnemy ("Minotaur", 4000, 20, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE1, effect, num, drop);
+		GameObject minotaur = MiddleEnemy ("Minotaur", 4000, 20, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE1, effect, damageNum, drop);
 		MinotaurAttackAction m = minotaur.AddComponent<MinotaurAttackAction> ();
 		m.attackIntervalRange = new float[] { 1f, 3f };
 		GameObject mWave = EnemyProjectile ("MinoturShockWave", false);
@@ -122,7 +122,7 @@ static partial class Scenes
 		ma.defaultClip = "Attack";
 		ma.AddClip ("Attack", 0.8f, (0.1f, "PlayerInfo"), (0.4f, "CallAttackObj"), (0.8f, "AfterAttackAction"));
 
-		GameObject knight = MiddleEnemy ("ShadowKnight", 3000, 15, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE1, effect, num, drop);
+		GameObject knight = MiddleEnemy ("ShadowKnight", 3000, 15, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE1, effect, damageNum, drop);
 		ShadowKnightAttackAction k = knight.AddComponent<ShadowKnightAttackAction> ();
 		k.attackIntervalRange = new float[] { 2f, 4f };
 		GameObject kWave = EnemyProjectile ("ShadowKnightShockWave", false);
@@ -133,7 +133,7 @@ static partial class Scenes
 		ka.defaultClip = "Attack";
 		ka.AddClip ("Attack", 0.8f, (0.1f, "PlayerInfo"), (0.15f, "Radius"), (0.4f, "CallAttackObj"), (0.8f, "AfterAttackAction"));
 
-		GameObject archer = MiddleEnemy ("SkeletonArcher", 2000, 10, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE2, effect, num, drop);
+		GameObject archer = MiddleEnemy ("SkeletonArcher", 2000, 10, MiddlelEnemyMovement.MOVEMENT_TYPE.TYPE2, effect, damageNum, drop);
 		SkeletonArcherAttackAction s = archer.AddComponent<SkeletonArcherAttackAction> ();
 		s.attackIntervalRange = new float[] { 2f, 4f };
 		GameObject arrow = EnemyProjectile ("Arrow", true);
@@ -145,7 +145,7 @@ static partial class Scenes
 		return new GameObject[] { golem, harpy, minotaur, knight, archer };
 	}
 
-	static GameObject MiddleEnemy(string name, double hp, int atk, MiddlelEnemyMovement.MOVEMENT_TYPE type, GameObject effect, GameObject num, GameObject[] drop)
+	static GameObject MiddleEnemy(string name, double hp, int atk, MiddlelEnemyMovement.MOVEMENT_TYPE type, GameObject effect, GameObject damageNum, GameObject[] drop)
 	{
 		GameObject e = Engine.Asset (name);
 		MiddleEnemyManager m = e.AddComponent<MiddleEnemyManager> ();
@@ -163,7 +163,7 @@ static partial class Scenes
 		m.sprite.sprite = m.imgMoveDown [0];
 		m.animationFrameRate = 0.15f;
 		m.damageEffectPref = effect;
-		m.damageNumEffectPref = num;
+		m.damageNumEffectPref = damageNum;
 		m.dropPref = drop;
 		GameObject guage = Engine.Asset ("HpGuage");
 		guage.AddComponent<Slider> ();

@@ -125,8 +125,8 @@ public class Beam : MonoBehaviour
     {
         Vector3 p = transform.localPosition;
         endpoint = chara.position;
-        float Radius = Mathf.Atan2(endpoint.y - p.y, endpoint.x - p.x);
-        radius = Radius * 180.0f / Mathf.PI;
+        float radian = Mathf.Atan2(endpoint.y - p.y, endpoint.x - p.x);
+        radius = radian * 180.0f / Mathf.PI;
 
         if (radius < 0)
         {

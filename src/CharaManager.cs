@@ -707,8 +707,8 @@ public class CharaManager : MonoBehaviour
     IEnumerator StartGiantAction()
     {
         var size = 0.0f;
-        var startSizeA = new Vector3(0, 0, 0);
-        var startSizeB = new Vector3(0, 0, 0);
+        var targetScale = new Vector3(0, 0, 0);
+        var growStep = new Vector3(0, 0, 0);
 
         giantExtendRange = 10;
 
@@ -741,18 +741,18 @@ public class CharaManager : MonoBehaviour
         // The target is the current scale times the rank size. It is reached in two steps of a
         // third of the difference, 0.2 s apart, then a snap to the exact target. For example, 0.9
         // with size 2 goes 1.2, 1.5, 1.8.
-        startSizeA = transform.localScale * size;
-        startSizeB = (startSizeA - transform.localScale) / 3.0f;
+        targetScale = transform.localScale * size;
+        growStep = (targetScale - transform.localScale) / 3.0f;
 
         for (int i = 0; i < 3; i++)
         {
             if (i < 2)
             {
-                transform.localScale = transform.localScale + startSizeB;
+                transform.localScale = transform.localScale + growStep;
                 yield return new WaitForSeconds(0.2f);
                 continue;
             }
-            transform.localScale = startSizeA;
+            transform.localScale = targetScale;
         }
 
 
@@ -773,7 +773,7 @@ public class CharaManager : MonoBehaviour
     {
         var size_add = Constant.SA_GIANT_ADD_SIZE;
         var size_limit = 0.0f;
-        var send_limit = 0.0f;
+        var correctionLimit = 0.0f;
 
         switch (gamedata.equipAmuletOption1)
         {
@@ -792,13 +792,13 @@ public class CharaManager : MonoBehaviour
         switch (gamedata.equipAmuletOption2)
         {
             case 1:
-                send_limit = Constant.SA_GIANT_OPTION2_RANK1 + 0.3f;
+                correctionLimit = Constant.SA_GIANT_OPTION2_RANK1 + 0.3f;
                 break;
             case 2:
-                send_limit = Constant.SA_GIANT_OPTION2_RANK2 + 0.5f;
+                correctionLimit = Constant.SA_GIANT_OPTION2_RANK2 + 0.5f;
                 break;
             case 3:
-                send_limit = Constant.SA_GIANT_OPTION2_RANK3 + 1.0f;
+                correctionLimit = Constant.SA_GIANT_OPTION2_RANK3 + 1.0f;
                 break;
 
         }
@@ -826,15 +826,15 @@ public class CharaManager : MonoBehaviour
         // factor 1.6 hp becomes 160. Flooring on both steps can lose a point.
         baseHp = Mathf.FloorToInt(hp / giantCorrectionValue);
         baseSp = Mathf.FloorToInt(sp / giantCorrectionValue);
-        // The factor rises by SA_GIANT_ADD_STATUS per extension but is held at send_limit, which
+        // The factor rises by SA_GIANT_ADD_STATUS per extension but is held at correctionLimit, which
         // is the rank value plus 0.3, 0.5 or 1.0.
-        if (giantCorrectionValue < send_limit) //+副作用の大きさ
+        if (giantCorrectionValue < correctionLimit) //+副作用の大きさ
         {
             giantCorrectionValue = giantCorrectionValue + Constant.SA_GIANT_ADD_STATUS; //HP/Sp副作用
         }
         else
         {
-            giantCorrectionValue = send_limit;
+            giantCorrectionValue = correctionLimit;
         }
 
         battleUiManager.hpSlider.maxValue = Mathf.FloorToInt(maxHp * giantCorrectionValue);
@@ -852,13 +852,13 @@ public class CharaManager : MonoBehaviour
         // again on the next frame while the shrink runs.
         giantFlg = false;
 
-        var size = (transform.localScale - PLAYER_BASIC_SCALE) / 3.0f;
+        var shrinkStep = (transform.localScale - PLAYER_BASIC_SCALE) / 3.0f;
 
         for (int i = 0; i < 3; i++)
         {
             if (i < 2)
             {
-                transform.localScale = transform.localScale - size;
+                transform.localScale = transform.localScale - shrinkStep;
                 yield return new WaitForSeconds(0.2f);
                 continue;
             }

@@ -238,8 +238,8 @@ public class EvileyeAttackAction : MonoBehaviour
         // matches the beam's origin.
         Vector3 p = transform.localPosition + new Vector3(0, 0.16f, 0);
         Vector3 character = bossManager.chara.position;
-        float Radius = Mathf.Atan2(character.y - p.y, character.x - p.x);
-        beamRadius = Radius * 180.0f / Mathf.PI;
+        float radian = Mathf.Atan2(character.y - p.y, character.x - p.x);
+        beamRadius = radian * 180.0f / Mathf.PI;
 
         if (beamRadius < 0)
         {
@@ -276,12 +276,12 @@ public class EvileyeAttackAction : MonoBehaviour
             case ATTACK_TYPE_STATUS.CLEAVEBEAM:
                 Vector3 pointPos = transform.localPosition + new Vector3(0, 0.16f, 0);
 
-                var attackObj = Instantiate(noticePref[1], bossManager.playerPos, Quaternion.identity);
-                var line = attackObj.GetComponent<NoticeAction>();
+                var lineObj = Instantiate(noticePref[1], bossManager.playerPos, Quaternion.identity);
+                var line = lineObj.GetComponent<NoticeAction>();
 
                 // The line is created at the player's position and then moved to the beam origin,
                 // so it is drawn from the boss.
-                attackObj.transform.localPosition = pointPos;
+                lineObj.transform.localPosition = pointPos;
                 line.radius = beamRadius - 40;
                 break;
         }

@@ -166,18 +166,18 @@ public class HarpyAttackAction : MonoBehaviour
 	{
 
 		//生成座標
-		Vector3 arrow_pref_pos = this.transform.localPosition + menemymanager.movement / 3f;
+		Vector3 tornado_pref_pos = this.transform.localPosition + menemymanager.movement / 3f;
 
 		// The aim is taken from the spawn point rather than the harpy, so the tornado heads
 		// straight at the player's position as it stands at that moment.
-		Vector3 playerinfo = menemymanager.playerPos - arrow_pref_pos;
+		Vector3 playerinfo = menemymanager.playerPos - tornado_pref_pos;
 
 		Vector3 playerdirection = playerinfo.normalized;
 
-		GameObject t = Instantiate(attackPref[0]);
+		GameObject tornado = Instantiate(attackPref[0]);
 
-		t.transform.localPosition = arrow_pref_pos;
-		Tornado tscript = t.GetComponent<Tornado>();
+		tornado.transform.localPosition = tornado_pref_pos;
+		Tornado tscript = tornado.GetComponent<Tornado>();
 
 		tscript.attackpower = menemymanager.attackpower;
 		tscript.playerdirection = playerdirection;

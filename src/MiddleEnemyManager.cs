@@ -26,7 +26,7 @@ public class MiddleEnemyManager : MonoBehaviour
     /// <summary>
     /// Offset from the enemy position to its HP bar, 0.35 units up.
     /// </summary>
-    Vector3 hpGuageTransform = new Vector3(0.02f, 0.35f, 0f);
+    Vector3 hpGuageOffset = new Vector3(0.02f, 0.35f, 0f);
 
     public Transform chara;
 
@@ -182,14 +182,14 @@ public class MiddleEnemyManager : MonoBehaviour
         hpGuageSlider.value = hpGuageSlider.maxValue;
 
         hpGuageObj.transform.SetParent(GameObject.Find("MiddleEnemyHPGuagePlace").transform, false);
-        hpGuageObj.transform.position = transform.localPosition + hpGuageTransform;
+        hpGuageObj.transform.position = transform.localPosition + hpGuageOffset;
     }
 
     void UpdateHpGuage()
     {
         if (hpGuageObj != null)
         {
-            hpGuageObj.transform.position = transform.localPosition + hpGuageTransform;
+            hpGuageObj.transform.position = transform.localPosition + hpGuageOffset;
             hpGuageSlider.value = (int)hp;
         }
     }

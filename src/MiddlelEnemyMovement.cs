@@ -217,11 +217,11 @@ public class MiddlelEnemyMovement : MonoBehaviour {
             type2MoveRangeX = Random.Range(-0.2f, 0.2f);
             type2MoveRangeY = Random.Range(-1.0f, 1.0f);
         }
-        Vector3 type2EndPos =new Vector3(type2MoveRangeX, type2MoveRangeY, 0);
-        type2MoveDirection = type2EndPos.normalized;
+        Vector3 type2MoveOffset =new Vector3(type2MoveRangeX, type2MoveRangeY, 0);
+        type2MoveDirection = type2MoveOffset.normalized;
         // The destination is at most about 1.02 units from the current localPosition. The hop
         // direction is the normalized offset, or zero if the offset is zero.
-        type2MoveDestination = this.transform.localPosition + type2EndPos;
+        type2MoveDestination = this.transform.localPosition + type2MoveOffset;
     }
 
     /// <summary>

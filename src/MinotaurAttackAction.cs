@@ -223,10 +223,10 @@ public class MinotaurAttackAction : MonoBehaviour {
 		Vector3 attackpos = transform.position + new Vector3 (direction.x * 0.45f, direction.y * 0.5f,0);
 
 
-		GameObject s = Instantiate (attackPref);
-		MinoturShockWave wscript = s.GetComponent<MinoturShockWave> ();
+		GameObject shockWave = Instantiate (attackPref);
+		MinoturShockWave wscript = shockWave.GetComponent<MinoturShockWave> ();
 
-			s.transform.position = attackpos;
+			shockWave.transform.position = attackpos;
 
 			wscript.attackpower = menemymanager.attackpower;
 			// direction holds whatever PlayerInfo last stored, and it is zero until PlayerInfo has

@@ -188,8 +188,8 @@ public class PlanariaManager : MonoBehaviour
                 DGscript.gold = gold/64 + Mathf.FloorToInt(gold/64 * (Constant.COLLECTION_BUFF_GOLD * gamedata.collectionGold));
 
                 // The chance per kill is (drop/64 × (1 + buff)) out of 100000.
-                int best_drop = Random.Range(0, 100000);
-                if (drop/64 + (drop/64 * (Constant.COLLECTION_BUFF_ITEM * gamedata.collectionItem)) > best_drop)
+                int itemRandom = Random.Range(0, 100000);
+                if (drop/64 + (drop/64 * (Constant.COLLECTION_BUFF_ITEM * gamedata.collectionItem)) > itemRandom)
                 {
                     Instantiate(itemPref, transform.localPosition, Quaternion.identity);
                     battleManager.getItem++;

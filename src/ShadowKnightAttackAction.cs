@@ -190,14 +190,14 @@ public class ShadowKnightAttackAction : MonoBehaviour
 		Vector3 attackpos = transform.position + direction * 0.15f;
 
 
-		GameObject s = Instantiate (attackPref);
-		ShadowKnightShockWave attackscript =  s.GetComponent<ShadowKnightShockWave>();
+		GameObject shockWave = Instantiate (attackPref);
+		ShadowKnightShockWave attackscript =  shockWave.GetComponent<ShadowKnightShockWave>();
 
-		s.transform.position = attackpos;
+		shockWave.transform.position = attackpos;
 
 		// The wave is rotated to face radius, the angle to the player in degrees that Radius
 		// computes.
-		s.transform.eulerAngles = new Vector3 (0, 0, radius);
+		shockWave.transform.eulerAngles = new Vector3 (0, 0, radius);
 
 		attackscript.attackpower = menemymanager.attackpower;
 		attackscript.playerdirection = direction;
@@ -243,10 +243,10 @@ public class ShadowKnightAttackAction : MonoBehaviour
 		// chara.position. The two can differ.
 		Vector3 playerpos = menemymanager.chara.position;
 
-		float d = Mathf.Atan2 (playerpos.y - menemypos.y, playerpos.x - menemypos.x);
+		float radian = Mathf.Atan2 (playerpos.y - menemypos.y, playerpos.x - menemypos.x);
 
 		// Converts radians to degrees.
-		radius = (d * 180) / Mathf.PI;
+		radius = (radian * 180) / Mathf.PI;
 		if (radius < 0) {
 			// Negative angles are moved into the 0 to 360 range. For example, a player down and to
 			// the left gives -135, which becomes 225.

@@ -46,12 +46,12 @@ public class ShopWindow : PopUpWindowBase {
     private int selectedAmuletNo = 99;
     private int selectedCrystalNo = 99;
     /// <summary>
-    /// These are parallel arrays. Entry k is the gold gained (List1) and the crystals paid (List2)
-    /// for crystal plate k + 1. Example: plate 2 costs 8 crystals and gives 100,000 gold. Both
-    /// arrays must keep the same length.
+    /// These are parallel arrays. Entry k is the gold gained and the crystals paid for crystal
+    /// plate k + 1. Example: plate 2 costs 8 crystals and gives 100,000 gold. Both arrays must
+    /// keep the same length.
     /// </summary>
-    private int[] crystalShopList1 = { 10000, 100000, 1000000, 10000000, 100000000, 1000000000 };
-    private int[] crystalShopList2 = { 1, 8, 50, 200, 600, 1200 };
+    private int[] crystalPackGold = { 10000, 100000, 1000000, 10000000, 100000000, 1000000000 };
+    private int[] crystalPackPrice = { 1, 8, 50, 200, 600, 1200 };
 
     public Text lblStatus;
 
@@ -489,7 +489,7 @@ public class ShopWindow : PopUpWindowBase {
                 viewMsg = Constant.SHOP_STATUS_MSG_GOLD_EN;
             }
 
-            addstatus = gameData.gold + crystalShopList1[selectedCrystalNo - 1];
+            addstatus = gameData.gold + crystalPackGold[selectedCrystalNo - 1];
             lblStatus.text = viewMsg + currentStatus.ToString("n0") + " ⇒ " + addstatus.ToString("n0");
         }
         else
@@ -699,10 +699,10 @@ public class ShopWindow : PopUpWindowBase {
             {
                 return;
             }
-            int currentGold = GetItemPrice();
+            int price = GetItemPrice();
 
             //お金がたりていなかったらエラー表示
-            if (gameData.gold < currentGold)
+            if (gameData.gold < price)
             {
                 GameObject obj = Instantiate(errMsgWindow);
                 ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
@@ -712,7 +712,7 @@ public class ShopWindow : PopUpWindowBase {
             {
                 // Gold is deducted and the item is marked owned before the single Save below, so
                 // both are stored together.
-                gameData.gold -= currentGold;
+                gameData.gold -= price;
 
                 if (shopStatus == SHOP_TYPE.WEAPON || shopStatus == SHOP_TYPE.TALISMAN)
                 {
@@ -832,7 +832,7 @@ public class ShopWindow : PopUpWindowBase {
             {
                 //水晶がなかったらエラー
                 int nowCrystal = AppC.ItemStore.GetItemCount("crystal");
-                if (nowCrystal < crystalShopList2[selectedCrystalNo - 1])
+                if (nowCrystal < crystalPackPrice[selectedCrystalNo - 1])
                 {
                     GameObject obj = Instantiate(errMsgWindow);
                     ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
@@ -841,7 +841,7 @@ public class ShopWindow : PopUpWindowBase {
                 else
                 {
                     //購入したゴールドが限界値を超えていたら確認画面表示
-                    if (gameData.gold + crystalShopList1[selectedCrystalNo - 1] >= Constant.LIMIT_GOLD && goldCounterStopFlg == false)
+                    if (gameData.gold + crystalPackGold[selectedCrystalNo - 1] >= Constant.LIMIT_GOLD && goldCounterStopFlg == false)
                     {
                         Instantiate(confirmationWindow);
                         return;
@@ -849,9 +849,9 @@ public class ShopWindow : PopUpWindowBase {
                     else//限界値を超えていなかったら購入
                     {
                         // A negative count removes the pack's crystal price.
-                        AppC.ItemStore.AddItemCount("crystal", -crystalShopList2[selectedCrystalNo - 1]);
-                        gameData.gold = gameData.gold + crystalShopList1[selectedCrystalNo - 1];
-                        gameData.totalGold = gameData.totalGold + crystalShopList1[selectedCrystalNo - 1];
+                        AppC.ItemStore.AddItemCount("crystal", -crystalPackPrice[selectedCrystalNo - 1]);
+                        gameData.gold = gameData.gold + crystalPackGold[selectedCrystalNo - 1];
+                        gameData.totalGold = gameData.totalGold + crystalPackGold[selectedCrystalNo - 1];
 
                         //限界値を設定
                         if (gameData.gold >= Constant.LIMIT_GOLD)

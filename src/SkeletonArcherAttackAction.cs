@@ -200,12 +200,12 @@ public class SkeletonArcherAttackAction : MonoBehaviour
 
 			float bulletrotation = radius + 90 - (arrowAngularInterval - arrowAngularInterval * i);
 	
-			GameObject arrowPref = Instantiate (attackPref);
-			Arrow attackscript = arrowPref.GetComponent<Arrow> ();
+			GameObject arrow = Instantiate (attackPref);
+			Arrow attackscript = arrow.GetComponent<Arrow> ();
 		
 			// All arrows spawn at the archer's centre and spread out only by direction.
-			arrowPref.transform.position = transform.position;
-			arrowPref.transform.eulerAngles = new Vector3 (0, 0, bulletrotation);
+			arrow.transform.position = transform.position;
+			arrow.transform.eulerAngles = new Vector3 (0, 0, bulletrotation);
 
 
 			// arrowdirection is a field that is overwritten on every pass. Each arrow receives the
@@ -247,9 +247,9 @@ public class SkeletonArcherAttackAction : MonoBehaviour
 		Vector3 menemypos = transform.localPosition;
 		Vector3 playerpos = menemymanager.chara.position;
 
-		float d = Mathf.Atan2 (playerpos.y - menemypos.y, playerpos.x - menemypos.x);
+		float radian = Mathf.Atan2 (playerpos.y - menemypos.y, playerpos.x - menemypos.x);
 
-		radius = (d * 180) / Mathf.PI;
+		radius = (radian * 180) / Mathf.PI;
 
 		//＋－を反転させてかつ360度にする
 		if (radius < 0) {

@@ -10,7 +10,7 @@ public class Tornado : MonoBehaviour
 	public int attackpower;
 
 	float count = 0;
-	float i = 0.5f;
+	float startDelay = 0.5f;
 	bool damegeFlg = false;
 
 	// Use this for initialization
@@ -18,13 +18,13 @@ public class Tornado : MonoBehaviour
 	{
 
 		battleManager = GameObject.FindGameObjectWithTag("BattleManager").GetComponent<BattleManager>();
-		// The collider stays off for the first i seconds (0.5), so a newly spawned tornado cannot
+		// The collider stays off for the first startDelay seconds (0.5), so a newly spawned tornado cannot
 		// hit anything.
 		GetComponent<PolygonCollider2D> ().enabled = false;
 
 		SoundManager.Instance.PlaySE (SoundManager.ENUM_SE.TORNADE, 1f);
 
-		Invoke ("StartCollision", i);
+		Invoke ("StartCollision", startDelay);
 	}//Start
 	
 
@@ -37,7 +37,7 @@ public class Tornado : MonoBehaviour
 
 		// The tornado also stands still for about the same 0.5 s before it starts moving. That
 		// count only advances while the game is playing.
-		if (count <= i) {
+		if (count <= startDelay) {
 			count += Time.deltaTime;
 		} else {
 

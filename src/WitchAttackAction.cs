@@ -399,11 +399,11 @@ public class WitchAttackAction : MonoBehaviour
             GameObject arrow_Obj = Instantiate(attackPref[2]);
             // Position and direction were fixed before the 0.2 s wait, so the aimed arrow targets
             // where the player stood before the pause.
-            IceArrow fire = arrow_Obj.GetComponent<IceArrow>();
+            IceArrow iceArrow = arrow_Obj.GetComponent<IceArrow>();
             arrow_Obj.transform.position = iceArrowStartPoint;
             arrow_Obj.transform.eulerAngles = new Vector3(0, 0, radius);
-            fire.direction = iceArrowDirection;
-            fire.attackpower = bossManager.attackpower;
+            iceArrow.direction = iceArrowDirection;
+            iceArrow.attackpower = bossManager.attackpower;
         }
     }
 

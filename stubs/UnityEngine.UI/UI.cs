@@ -46,7 +46,7 @@ namespace UnityEngine.UI
 				{
 					if (!target) continue;
 					if (target is GameObject go && method == "SetActive") go.SetActive((bool)arg);
-					else if (target is GameObject go2) go2.SendMessage(method, arg);
+					else if (target is GameObject receiver) receiver.SendMessage(method, arg);
 					else Engine.CallByName(target, method, arg, arg != null);
 				}
 			}
