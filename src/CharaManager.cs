@@ -619,10 +619,6 @@ public class CharaManager : MonoBehaviour
 
             case SPECIALATTACK_STATUS.GRAVITY:
 
-                var suctionPower = 0f;
-
-                suctionPower = 1f;
-
                 SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.SPECIALATTACK2);
 
                 var gravity = Instantiate(spAtkpref[1]);
@@ -630,7 +626,7 @@ public class CharaManager : MonoBehaviour
                 // The effect is placed one unit ahead along playerDirection, which is unit length
                 // once the player has moved.
                 gravity.transform.position = transform.position + new Vector3(playerDirection.x, playerDirection.y, 0);
-                gra_act.suctionPower = suctionPower;
+                gra_act.suctionPower = 1f;
 
                 chargestage_status = CHARGESTAGE_STATUS.NONE;
 

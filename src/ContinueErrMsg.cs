@@ -25,8 +25,7 @@ public class ContinueErrMsg : MonoBehaviour {
         // Pauses the game while the item store is open.
         Time.timeScale = 0;
         AppC.ItemStore.OpenItemStoreView();
-        var itemStoreMsgBoxObj = Instantiate(itemStoreMsg);
-        itemStoreMsgBoxObj.GetComponent<ItemStoreMsgBox>().gameOverWindowFlg = true;
+        Instantiate(itemStoreMsg).GetComponent<ItemStoreMsgBox>().gameOverWindowFlg = true;
         Destroy(gameObject);
     }
 

@@ -273,8 +273,7 @@ public class DullahanAttackAction : MonoBehaviour {
 	public void AfterAttackAction(){
 		// Only these two types spawn chargeAttackObj in AttackAction, so only they remove it here.
 		if (attack_type_status == ATTACK_TYPE_STATUS.CHARGE || attack_type_status == ATTACK_TYPE_STATUS.CHARGE_AND_SHOCKWAVE) {
-			DullahanChargeAttackAction DCAA = chargeAttackObj.GetComponent<DullahanChargeAttackAction>();
-			DCAA.DestroyObj ();
+			chargeAttackObj.GetComponent<DullahanChargeAttackAction>().DestroyObj ();
 		}
 		// Example: a cleave (1) followed by a charge and shockwave (3) ends the sequence. A sword
 		// burst adds 3, so it always ends it.

@@ -266,8 +266,7 @@ public class EvileyeAttackAction : MonoBehaviour
         switch (attack_type_status)
         {
             case ATTACK_TYPE_STATUS.HOMINGBEAM:
-                var obj = Instantiate(noticePref[0], bossManager.playerPos, Quaternion.identity);
-                var cir = obj.GetComponent<NoticeAction>();
+                var cir = Instantiate(noticePref[0], bossManager.playerPos, Quaternion.identity).GetComponent<NoticeAction>();
 
                 // The homing warning circle stays 1.5 seconds at the player's position.
                 cir.destroycount = 1.5f;

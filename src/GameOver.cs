@@ -139,8 +139,7 @@ public class GameOver : MonoBehaviour
 
 	public void OnContinueButton()
 	{
-		GameObject obj = Instantiate(continueDisplay);
-		Continue script = obj.GetComponent<Continue>();
+		Continue script = Instantiate(continueDisplay).GetComponent<Continue>();
 		// The first continue is offered through a video; once continueFlg is set, further
 		// continues cost crystals. ChangeContinueText applies the same rule to the label.
 		if(battleManager.continueFlg == false)

@@ -344,8 +344,7 @@ public class MiddleEnemyManager : MonoBehaviour
     void DropGoldAction()
     {
         GameObject goldGO = Instantiate(dropPref[0], transform.localPosition, Quaternion.Euler(-90f, 0f, 0f));
-        DropGold dropGold = goldGO.GetComponent<DropGold>();
-        dropGold.gold = gold + Mathf.FloorToInt(gold * (Constant.COLLECTION_BUFF_GOLD * gamedata.collectionGold));
+        goldGO.GetComponent<DropGold>().gold = gold + Mathf.FloorToInt(gold * (Constant.COLLECTION_BUFF_GOLD * gamedata.collectionGold));
     }
 
     void OnCollisionStay2D(Collision2D col)

@@ -66,8 +66,7 @@ public class OpeningManager : MonoBehaviour
 
 	private IEnumerator OpeningPhase1()
 	{
-        GameObject ph1SetObj = Instantiate (imgPhase1Objec);
-        Ph1Set ph1 = ph1SetObj.GetComponent<Ph1Set> ();
+        Ph1Set ph1 = Instantiate (imgPhase1Objec).GetComponent<Ph1Set> ();
         ph1.FadeIn ();
 
         yield return new WaitForSeconds (0.5f);
@@ -90,8 +89,7 @@ public class OpeningManager : MonoBehaviour
 
 	private IEnumerator OpeningPhase2()
 	{
-        GameObject ph2SetObj = Instantiate (imgPhase2Objec);
-        Ph2Set ph2 = ph2SetObj.GetComponent<Ph2Set> ();
+        Ph2Set ph2 = Instantiate (imgPhase2Objec).GetComponent<Ph2Set> ();
         ph2.FadeIn ();
 
         yield return new WaitForSeconds (0.5f);
@@ -106,8 +104,7 @@ public class OpeningManager : MonoBehaviour
 
     private IEnumerator OpeningPhase3()
     {
-        GameObject ph3SetObj = Instantiate (imgPhase3Objec);
-        Ph3Set ph3 = ph3SetObj.GetComponent<Ph3Set> ();
+        Ph3Set ph3 = Instantiate (imgPhase3Objec).GetComponent<Ph3Set> ();
         ph3.FadeIn ();
         ph3.StartActionScroll1 (35f);
         ph3.StartActionScroll2 (50f);

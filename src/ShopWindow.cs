@@ -704,8 +704,7 @@ public class ShopWindow : PopUpWindowBase {
             //お金がたりていなかったらエラー表示
             if (gameData.gold < price)
             {
-                GameObject obj = Instantiate(errMsgWindow);
-                ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
+                ShopErrMsgWindow script = Instantiate(errMsgWindow).GetComponent<ShopErrMsgWindow>();
                 script.payment_type = ShopErrMsgWindow.PAYMENT_TYPE.GOLD;
             }
             else//問題なければお金を引いて処理、保存、表示更新
@@ -773,8 +772,7 @@ public class ShopWindow : PopUpWindowBase {
 
                     if (nowEquipNo < selectEquipNo)
                     {
-                        GameObject obj = Instantiate(changeEquip);
-                        ShopChangeNewEquipment script = obj.GetComponent<ShopChangeNewEquipment>();
+                        ShopChangeNewEquipment script = Instantiate(changeEquip).GetComponent<ShopChangeNewEquipment>();
 
                         script.equipNo = selectEquipNo;
 
@@ -795,8 +793,7 @@ public class ShopWindow : PopUpWindowBase {
 
                     if (nowEquipNo != selectEquipNo)
                     {
-                        GameObject obj = Instantiate(changeEquip);
-                        ShopChangeNewEquipment script = obj.GetComponent<ShopChangeNewEquipment>();
+                        ShopChangeNewEquipment script = Instantiate(changeEquip).GetComponent<ShopChangeNewEquipment>();
 
                         script.equipNo = selectEquipNo;
                         script.equip_type = ShopChangeNewEquipment.EQIOP_TYPE.AMULET;
@@ -815,8 +812,7 @@ public class ShopWindow : PopUpWindowBase {
                 // daily error popup.
                 if (timeStamp <= gameData.DailyRewardDate)
                 {
-                    GameObject obj = Instantiate(errMsgWindow);
-                    ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
+                    ShopErrMsgWindow script = Instantiate(errMsgWindow).GetComponent<ShopErrMsgWindow>();
                     script.payment_type = ShopErrMsgWindow.PAYMENT_TYPE.DAILY;
                 }
                 else
@@ -834,8 +830,7 @@ public class ShopWindow : PopUpWindowBase {
                 int nowCrystal = AppC.ItemStore.GetItemCount("crystal");
                 if (nowCrystal < crystalPackPrice[selectedCrystalNo - 1])
                 {
-                    GameObject obj = Instantiate(errMsgWindow);
-                    ShopErrMsgWindow script = obj.GetComponent<ShopErrMsgWindow>();
+                    ShopErrMsgWindow script = Instantiate(errMsgWindow).GetComponent<ShopErrMsgWindow>();
                     script.payment_type = ShopErrMsgWindow.PAYMENT_TYPE.CRYSTAL;
                 }
                 else

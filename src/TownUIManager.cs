@@ -193,7 +193,6 @@ public class TownUIManager : MonoBehaviour {
 
 		string msg = string.Empty;
 		string path = string.Empty;
-		string url = string.Empty;
 
 		// CaptureScreenshotの用意
 		Application.CaptureScreenshot("image.png");

@@ -207,7 +207,7 @@ public class WitchAttackAction : MonoBehaviour
                 break;
         }
 
-        GameObject circle = Instantiate(magicCirclePref, transform.position + new Vector3(0, -0.5f, 0), Quaternion.identity);
+        Instantiate(magicCirclePref, transform.position + new Vector3(0, -0.5f, 0), Quaternion.identity);
 
         animator.SetTrigger("Attack");
     }
@@ -329,7 +329,6 @@ public class WitchAttackAction : MonoBehaviour
         // Range(0, 5) gives 0..4, so exactly one of the first five arrows aims at the player and
         // the sixth never does.
         int playerTargetLot = UnityEngine.Random.Range(0, 5);
-        Vector3 startpoint = transform.position + Vector3.zero;
 
         // Called before the volley, so the next cooldown runs during the 1.2 s (6 × 0.2 s) the
         // arrows take to fire.
@@ -382,8 +381,7 @@ public class WitchAttackAction : MonoBehaviour
                     directionLocY = UnityEngine.Random.Range(-0.05f, 0.05f);
                 }
                 
-                var loc = new Vector3(directionLocX, directionLocY, 0f);
-                iceArrowDirection = loc.normalized;
+                iceArrowDirection = new Vector3(directionLocX, directionLocY, 0f).normalized;
             }
 
             var radian = Mathf.Atan2(iceArrowDirection.y, iceArrowDirection.x);

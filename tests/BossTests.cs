@@ -207,7 +207,6 @@ public class BossTests : System.IDisposable
 	public void TheEvileyeAttacksOnceForEachWaitAndGoesBackToWaiting()
 	{
 		BossManager evileye = BossFloor(1, 4);
-		EvileyeAttackAction attack = evileye.GetComponent<EvileyeAttackAction>();
 		BossMovement movement = evileye.GetComponent<BossMovement>();
 		Game.Wait(2.2f);
 		Player.continueInvincibleFlg = true;
