@@ -822,8 +822,8 @@ public class CharaManager : MonoBehaviour
         // factor 1.6 hp becomes 160. Flooring on both steps can lose a point.
         baseHp = Mathf.FloorToInt(hp / giantCorrectionValue);
         baseSp = Mathf.FloorToInt(sp / giantCorrectionValue);
-        // The factor rises by SA_GIANT_ADD_STATUS per extension but is held at correctionLimit, which
-        // is the rank value plus 0.3, 0.5 or 1.0.
+        // The factor rises by SA_GIANT_ADD_STATUS per extension but is held at correctionLimit,
+        // which is the rank value plus 0.3, 0.5 or 1.0.
         if (giantCorrectionValue < correctionLimit) //+副作用の大きさ
         {
             giantCorrectionValue = giantCorrectionValue + Constant.SA_GIANT_ADD_STATUS; //HP/Sp副作用

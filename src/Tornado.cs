@@ -18,8 +18,8 @@ public class Tornado : MonoBehaviour
 	{
 
 		battleManager = GameObject.FindGameObjectWithTag("BattleManager").GetComponent<BattleManager>();
-		// The collider stays off for the first startDelay seconds (0.5), so a newly spawned tornado cannot
-		// hit anything.
+		// The collider stays off for the first startDelay seconds (0.5), so a newly spawned
+		// tornado cannot hit anything.
 		GetComponent<PolygonCollider2D> ().enabled = false;
 
 		SoundManager.Instance.PlaySE (SoundManager.ENUM_SE.TORNADE, 1f);
